@@ -10,6 +10,8 @@ public class UIManagerScript : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		if(PlayerPrefs.GetInt("isfirsttime")<1)
+			ProfileScript.NewPlayerValues();
 		if(PlayerPrefs.GetInt("isFirstEnter")<1)
 		{
 			Instantiate(profile);

@@ -238,16 +238,22 @@ public class ProfileScript : MonoBehaviour
 		PlayerPrefs.SetInt("back",1);
 		PlayerPrefs.SetInt("move",0);
 		PlayerPrefs.SetInt("coins",0);
+		CoinsCount.text = "0";
+		HighScore.text = string.Empty+0;	
+		NewPlayerValues();
+	
+	}
+	// A new player's starting values, marked with isfirsttime
+	public static void NewPlayerValues()
+	{
 		PlayerPrefs.SetInt ( "BonusReceived" , 0 );				
 		PlayerPrefs.SetInt ( "isfirsttime", 1 );				
 		PlayerPrefs.SetInt ( "time" , 24*60*60 );				
 		PlayerPrefs.SetInt ( "daysss" , 1 );				
 		PlayerPrefs.SetString ( "sysString" , System.DateTime.Now.ToBinary ().ToString () );				
 		PlayerPrefs.SetInt ( "TotalCoinsGet" , 500 );	
-		CoinsCount.text = "0";
 		PlayerPrefs.SetInt("highscore",0);
 		PlayerPrefs.SetInt("highscore1",0);
-		HighScore.text = string.Empty+0;	
 		
 		for(int i = 1; i < 22; i++)
 		{
@@ -292,7 +298,6 @@ public class ProfileScript : MonoBehaviour
 		PlayerPrefs.SetInt("LastTarget",0);
 		PlayerPrefs.SetInt("IsTournamentWinner",0);
 		PlayerPrefs.SetInt("StartTournament",0);
-	
 	}
 	public void achivClick()
 	{

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class SetScore_INT : SetScore_IND 
+{
+}

@@ -1,0 +1,190 @@
+// Stand-in for the Unity engine: physics values and ray tests, camera, rendering, sound and animation as plain values.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+
+	/// <summary>No simulation of contacts: the body keeps its values and moves by its velocity.</summary>
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1f, drag, angularDrag = 0.05f;
+		public bool useGravity = true, isKinematic;
+		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			velocity += mode == ForceMode.VelocityChange ? force : mode == ForceMode.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
+		}
+		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force); }
+		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
+		internal static void Integrate()
+		{
+			foreach (GameObject go in GameObject.SceneObjects())
+			{
+				Rigidbody rb = go.GetComponent<Rigidbody>();
+				if (rb != null && !rb.isKinematic && go.activeInHierarchy) go.transform.position += rb.velocity * Time.deltaTime;
+			}
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool isTrigger;
+		public bool enabled = true;
+		internal virtual bool Hit(Ray ray, float distance, out float at) { at = 0; return false; }
+	}
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+		internal override bool Hit(Ray ray, float distance, out float at)
+		{
+			Vector3 c = transform.position + center, half = new Vector3(size.x * transform.localScale.x, size.y * transform.localScale.y, size.z * transform.localScale.z) / 2;
+			float near = 0, far = distance;
+			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] lo = { c.x - half.x, c.y - half.y, c.z - half.z }, hi = { c.x + half.x, c.y + half.y, c.z + half.z };
+			at = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Math.Abs(d[i]) < 1e-6f) { if (o[i] < lo[i] || o[i] > hi[i]) return false; continue; }
+				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
+				if (near > far) return false;
+			}
+			at = near;
+			return true;
+		}
+	}
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+		internal override bool Hit(Ray ray, float distance, out float at)
+		{
+			Vector3 m = ray.origin - (transform.position + center);
+			float b = Vector3.Dot(m, ray.direction), c = Vector3.Dot(m, m) - radius * radius, disc = b * b - c;
+			at = Math.Max(0, -b - (float)Math.Sqrt(Math.Max(disc, 0)));
+			return disc >= 0 && -b + Math.Sqrt(disc) >= 0 && at <= distance;
+		}
+	}
+	public struct ContactPoint
+	{
+		public Vector3 point;
+	}
+	public class Collision
+	{
+		public Collider collider;
+		public ContactPoint[] contacts = new ContactPoint[1];
+		public GameObject gameObject;
+		public Transform transform { get { return gameObject.transform; } }
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+	}
+	public struct RaycastHit
+	{
+		public Collider collider;
+		public Vector3 point;
+		public float distance;
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+
+	public static class Physics
+	{
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
+		{
+			hit = new RaycastHit { distance = float.MaxValue };
+			foreach (GameObject go in GameObject.SceneObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				foreach (Component c in go.components)
+					if (c is Collider col && col.enabled && col.Hit(ray, distance, out float at) && at < hit.distance)
+						hit = new RaycastHit { collider = col, distance = at, point = ray.origin + ray.direction * at };
+			}
+			return hit.collider != null;
+		}
+	}
+
+	public class Camera : Behaviour
+	{
+		/// <summary>Host: the scene's main camera.</summary>
+		public static Camera main;
+		public float fieldOfView = 60f;
+		/// <summary>A ray from the camera's position along its facing (no projection is drawn).</summary>
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
+	}
+
+	public class Texture : Object { public Texture() { } public Texture(string name) { objName = name; } }
+	public class Texture2D : Texture { public Texture2D() { } public Texture2D(string name) : base(name) { } }
+	public class Sprite : Object { public Sprite() { } public Sprite(string name) { objName = name; } }
+	public class AudioClip : Object { public AudioClip() { } public AudioClip(string name) { objName = name; } }
+	public class Material : Object
+	{
+		public Texture mainTexture;
+		public Color color = Color.white;
+		public Material() { }
+		public Material(string name) { objName = name; }
+	}
+
+	public class Renderer : Component
+	{
+		public Material sharedMaterial = new Material();
+		[NonSerialized] Material instance;
+		public bool enabled = true;
+		/// <summary>This renderer's own copy of its material, as in Unity.</summary>
+		public Material material
+		{
+			get { return instance ?? (instance = new Material(sharedMaterial.name) { mainTexture = sharedMaterial.mainTexture, color = sharedMaterial.color }); }
+			set { sharedMaterial = instance = value; }
+		}
+	}
+	public class MeshRenderer : Renderer { }
+
+	/// <summary>Records what was played.</summary>
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool loop, mute, playOnAwake = true;
+		[NonSerialized] public readonly List<AudioClip> played = new List<AudioClip>();
+		public bool isPlaying { get; private set; }
+		public void PlayOneShot(AudioClip c) { played.Add(c); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { played.Add(c); }
+		public void Play() { played.Add(clip); isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	/// <summary>Records what was played.</summary>
+	public class Animation : Behaviour
+	{
+		[NonSerialized] public readonly List<string> played = new List<string>();
+		public bool Play() { played.Add(""); return true; }
+		public bool Play(string clip) { played.Add(clip); return true; }
+		public bool isPlaying { get { return false; } }
+	}
+	public class Animator : Behaviour
+	{
+		[NonSerialized] public readonly List<string> played = new List<string>();
+		public void Play(string state) { played.Add(state); }
+		public void SetTrigger(string name) { played.Add(name); }
+		public void SetBool(string name, bool value) { }
+	}
+	public class ParticleSystem : Component
+	{
+		public void Play() { }
+		public void Stop() { }
+	}
+
+	public class WaitForSeconds
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+	public class WaitForEndOfFrame { }
+}

@@ -1,0 +1,67 @@
+// Stand-in for the Unity engine: the UI components as plain values (clicks are the host calling the script's handler),
+// and the namespaces that the scripts import.
+using System;
+
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+		public Material material;
+	}
+	public class Text : Graphic
+	{
+		public string text = "";
+		public int fontSize = 14;
+	}
+	public class Image : Graphic
+	{
+		public Sprite sprite;
+		public float fillAmount = 1f;
+	}
+	public class RawImage : Graphic
+	{
+		public Texture texture;
+	}
+	public class Selectable : Behaviour
+	{
+		public bool interactable = true;
+	}
+	public class Button : Selectable { }
+	public class Slider : Selectable
+	{
+		public float minValue, maxValue = 1f;
+		public RectTransform fillRect;
+		float current;
+		/// <summary>Kept within minValue..maxValue.</summary>
+		public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
+	}
+	public class ScrollRect : Behaviour
+	{
+		public RectTransform content;
+		public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
+	}
+	public class GridLayoutGroup : Behaviour
+	{
+		public Vector2 cellSize, spacing;
+	}
+	public class InputField : Selectable
+	{
+		public string text = "";
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class EventSystem : Behaviour { }
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser { }
+}
+
+namespace UnityEngine.SocialPlatforms.GameCenter
+{
+	public class GameCenterPlatform { }
+}
