@@ -1,6 +1,6 @@
 using System;
-using System.Diagnostics;
-using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -22,28 +22,26 @@ public abstract class GameTest
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 }
 
-/// <summary>The score server stand-in on a free loopback port; http_proxy points the game's WWW at it.</summary>
+/// <summary>The score server stand-in, in this process on a free loopback port; http_proxy points the game's WWW at it.</summary>
 public static class ScoreServer
 {
-	static Process process;
+	static Thread thread;
 	public static void Start()
 	{
-		if (process != null) return;
+		if (thread != null) return;
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		string dll = Path.Combine(Root(), "stubs", "LeaderboardServer", "bin", "Debug", "net10.0", "LeaderboardServer.dll");
-		process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --urls http://127.0.0.1:" + port) { RedirectStandardOutput = true, UseShellExecute = false });
-		AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { process.Kill(); } catch (Exception) { } };
-		while (!process.StandardOutput.ReadLine().Contains("Now listening")) { }
-		process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-	}
-	static string Root()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
-		return dir;
+		string url = "http://127.0.0.1:" + port;
+		MethodInfo main = Assembly.Load("LeaderboardServer").EntryPoint;
+		thread = new Thread(() => main.Invoke(null, new object[] { new[] { "--urls", url, "--Logging:LogLevel:Default=Warning" } })) { IsBackground = true };
+		thread.Start();
+		for (int i = 0; i < 200; i++)
+		{
+			try { using (new TcpClient("127.0.0.1", port)) break; }
+			catch (SocketException) { Thread.Sleep(50); }
+		}
+		Environment.SetEnvironmentVariable("http_proxy", url);
 	}
 }
