@@ -239,7 +239,14 @@ namespace UnityEngine
 		/// <summary>Host: the build's scene list, for loading by index.</summary>
 		public static List<string> levels = new List<string>();
 		public static readonly List<string> additiveLevels = new List<string>();
-		public static int loadedLevel { get { return levels.IndexOf(loadedLevelName); } }
+		public static int loadedLevel
+		{
+			get
+			{
+				if (!levels.Contains(loadedLevelName)) levels.Add(loadedLevelName);
+				return levels.IndexOf(loadedLevelName);
+			}
+		}
 		public static void LoadLevel(string name) { Host.pendingLevel = name; }
 		public static void LoadLevel(int index) { Host.pendingLevel = levels[index]; }
 		public static void LoadLevelAdditive(string name) { additiveLevels.Add(name); }

@@ -450,7 +450,7 @@ public class ShopBallScript : MonoBehaviour {
 		buytxt.SetActive(false);
 		buytext.text = "";
 		coin();
-		for(int i = 1;i<7 ;i++){
+		for(int i = 1;i<8 ;i++){
 			PlayerPrefs.SetInt("ClickCountBall"+i,0);
 		}
 	}
