@@ -98,7 +98,7 @@ public class LeaderBoardManager : MonoBehaviour {
             }
     }
 
-   string deleteScoreURL = "http://leaderboard.example/leaderboard/snooker/deleteplayer.php?";
+   string deleteScoreURL = "http://leaderboard.example/leaderboard/bowling3d/deleteplayer.php?";
 
 	IEnumerator DeleteScore()
 	{
