@@ -194,7 +194,7 @@ public class _ScoreManager : MonoBehaviour {
 				Frame = PlayerPrefs.GetInt("ScoreGetd" + (RoundCount -2)) + PlayerPrefs.GetInt("ScoreGetd" + (RoundCount-1)) + ScoreGet;
 				PlayerPrefs.SetInt ("TotalScore" + FrameCount, Frame + PlayerPrefs.GetInt ("TotalScore" + (FrameCount - 1)));
 			}
-			else if(PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-2)) >0 && PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-4)) >0 ){
+			else if(PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-2)) >0 && PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-4)) >0 && RoundCount < 21 ){
 				Frame = 20 + ScoreGet;
 				PlayerPrefs.SetInt ("TotalScore" + (FrameCount-1), Frame + PlayerPrefs.GetInt ("TotalScore" + (FrameCount-2)));
 			}
@@ -224,7 +224,7 @@ public class _ScoreManager : MonoBehaviour {
 		}
 		else if (PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-3)) > 0 && PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-1)) > 0 && RoundCount == 20) {
 			Frame = 20 + ScoreGet;
-			PlayerPrefs.SetInt("TotalScore"+(FrameCount-1), Frame + PlayerPrefs.GetInt("TotalScore"+(FrameCount-2)));
+			PlayerPrefs.SetInt("TotalScore"+FrameCount, Frame + PlayerPrefs.GetInt("TotalScore"+(FrameCount-1)));
 		}
 	}
 	void TotalScoreDisplay()

@@ -149,7 +149,7 @@ public class AI_ScoreManager : MonoBehaviour
                 Frame = (PlayerPrefs.GetInt("AIScoreGetd" + (RoundCount - 2)) + PlayerPrefs.GetInt("AIScoreGetd" + (RoundCount - 1)) + ScoreGet);
                 PlayerPrefs.SetInt("AITotalScore" + (FrameCount), Frame + PlayerPrefs.GetInt("AITotalScore" + (FrameCount - 1)));
             }
-            else if (PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 2)) > 0 && PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 4)) > 0)
+            else if (PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 2)) > 0 && PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 4)) > 0 && RoundCount < 21)
             {
                 Frame = 20 + ScoreGet;
                 PlayerPrefs.SetInt("AITotalScore" + (FrameCount - 1), Frame + PlayerPrefs.GetInt("AITotalScore" + (FrameCount - 2)));
@@ -193,7 +193,7 @@ public class AI_ScoreManager : MonoBehaviour
         else if (PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 3)) > 0 && PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 1))  > 0 && RoundCount == 20 )
         {
             Frame = 20 + ScoreGet;
-            PlayerPrefs.SetInt("AITotalScore" + (FrameCount - 1), Frame + PlayerPrefs.GetInt("AITotalScore" + (FrameCount - 2)));
+            PlayerPrefs.SetInt("AITotalScore" + FrameCount, Frame + PlayerPrefs.GetInt("AITotalScore" + (FrameCount - 1)));
         }
 
     }

@@ -261,7 +261,7 @@ public class AIChPlayer1_ScoreManager : MonoBehaviour
 			if (PlayerPrefs.GetInt ("SpareIndication" + (RoundCount - 1)) > 0) {
 				Frame = PlayerPrefs.GetInt ("ScoreGetd" + (RoundCount - 2)) + PlayerPrefs.GetInt ("ScoreGetd" + (RoundCount - 1)) + ScoreGet;
 				PlayerPrefs.SetInt ("TotalScore" + FrameCount, Frame + PlayerPrefs.GetInt ("TotalScore" + (FrameCount - 1)));
-			} else if (PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 2)) > 0 && PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 4)) > 0) {
+			} else if (PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 2)) > 0 && PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 4)) > 0 && RoundCount < 21) {
 				Frame = 20 + ScoreGet;
 				PlayerPrefs.SetInt ("TotalScore" + (FrameCount - 1), Frame + PlayerPrefs.GetInt ("TotalScore" + (FrameCount - 2)));
 			}
@@ -288,7 +288,7 @@ public class AIChPlayer1_ScoreManager : MonoBehaviour
 			}
 		} else if (PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 3)) > 0 && PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 1)) > 0 && RoundCount == 20) {
 			Frame = 20 + ScoreGet;
-			PlayerPrefs.SetInt ("TotalScore" + (FrameCount - 1), Frame + PlayerPrefs.GetInt ("TotalScore" + (FrameCount - 2)));
+			PlayerPrefs.SetInt ("TotalScore" + FrameCount, Frame + PlayerPrefs.GetInt ("TotalScore" + (FrameCount - 1)));
 		}
 	}
 	//----This function is to calculate total point of each fram----//
