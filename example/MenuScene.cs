@@ -19,6 +19,7 @@ public static class MenuScene
 		UIManagerScript manager = Build.Obj("UIManager").AddComponent<UIManagerScript>();
 		manager.main_Menu = MainMenuPrefab();
 		manager.profile = ProfileCreationPrefab(manager.main_Menu);
+		manager.NoInternetmsg = manager.main_Menu.GetComponent<MainMenu>().NoInterNetmessage;
 		return manager;
 	}
 
@@ -33,8 +34,51 @@ public static class MenuScene
 		menu.playBtn = Build.Button("PlayButton", menu.menu);
 		menu.moreBtn = Build.Button("MoreGamesButton", menu.menu);
 		menu.noAdsBtn = Build.Button("RemoveAdsButton", menu.menu);
-		menu.dailybtnBtn = Build.Button("DailyBonusButton", menu.menu);
+		menu.dailybtnBtn = menu.bonusBtn = Build.Button("DailyBonusBtn", menu.menu);
 		Build.Text("Title", menu.menu, "BOWLING 3D");
+		menu.dailybonus = DailyBonusPanel(prefab, menu.menu);
+		menu.noAdsMenu = Build.Inactive("RemoveAdsPanel", prefab);
+		menu.confirmBtn = Build.Button("ConfirmButton", menu.noAdsMenu);
+		menu.cancelBtn = Build.Button("CancelButton", menu.noAdsMenu);
+		menu.confirmImg = menu.confirmBtn.GetComponent<Image>();
+		menu.cancelImg = menu.cancelBtn.GetComponent<Image>();
+		menu.Ads = new GameObject[] { Build.Obj("Ads", prefab) };
+		menu.Inapp = Build.Obj("InAppPurchase", prefab).AddComponent<InAppPurchase>();
+		menu.NoInterNetmessage = NoInternetPrefab();
+		return prefab;
+	}
+
+	/// <summary>The main menu's daily bonus panel: the five days, the coins, collect, the countdown and back.</summary>
+	static GameObject DailyBonusPanel(GameObject prefab, GameObject menu)
+	{
+		GameObject panel = Build.Inactive("DailyBonus", prefab);
+		DailyOptionMenu daily = panel.AddComponent<DailyOptionMenu>();
+		daily.dailybonus = panel;
+		daily.menu = menu;
+		daily.backBtn = Build.Button("BackButton", panel);
+		daily.collectBtn = Build.Button("CollectButton", panel).GetComponent<Button>();
+		daily.coinsImage = new Image[5];
+		for (int i = 0; i < 5; i++) daily.coinsImage[i] = Build.Image("Day" + (i + 1), panel);
+		daily.coinsdisplay = Build.Text("Bonus", panel);
+		daily.daycount = Build.Text("DayCount", panel);
+		daily.CoinsCount = Build.Text("Coins", panel);
+		daily.timermsg = Build.Inactive("Timer", panel);
+		daily.hoursLabel = Build.Text("Hours", daily.timermsg);
+		daily.minLabel = Build.Text("Minutes", daily.timermsg);
+		daily.secLabel = Build.Text("Seconds", daily.timermsg);
+		daily.DailyAnim = Build.Obj("DailyAnim", panel);
+		daily.DailyAnim.AddComponent<Animation>();
+		daily.CoinCollectionAnim = Build.Inactive("CoinCollection", panel);
+		daily.achievementText = Build.Text("AchievementText", Build.Inactive("Achievement", panel));
+		return panel;
+	}
+
+	/// <summary>The no-internet message with its OK button.</summary>
+	public static GameObject NoInternetPrefab()
+	{
+		GameObject prefab = Build.Prefab("NoInternetMessage");
+		Build.Text("Message", prefab, "NO INTERNET CONNECTION");
+		prefab.AddComponent<NoInternetConnection>().OkButton = Build.Button("OkButton", prefab);
 		return prefab;
 	}
 
