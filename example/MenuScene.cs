@@ -88,6 +88,7 @@ public static class MenuScene
 		GameObject prefab = Build.Prefab("ProfileCreateCanvas");
 		CreateProfile create = prefab.AddComponent<CreateProfile>();
 		create.MainMenu_Manager = mainMenu;
+		create.preloadPref = prefab;
 		create.createmenu = Build.Obj("CreateMenu", prefab);
 		Build.Text("Title", create.createmenu, "ENTER YOUR NAME");
 		create.EditText = Build.Text("NameText", create.createmenu);

@@ -40,6 +40,7 @@ public class ProfileTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Registered"));
 		Assert.Equal("ACE 0 2", ScoreBoard.Player(PlayerPrefs.GetString("ID")));
 		Assert.NotNull(Find("MainMenuCanvas(Clone)"));
+		Assert.Null(Find("ProfileCreateCanvas(Clone)"));
 	}
 
 	[Fact]
