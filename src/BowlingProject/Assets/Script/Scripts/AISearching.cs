@@ -105,7 +105,7 @@ public class AISearching : MonoBehaviour {
 		PlayerPrefs.SetString("AIPlayerNamess", fullName[0]);
 
 		int AIFLAG = int.Parse(fullName[1]);
-		PlayerPrefs.SetInt("AIFLAGCOUNT"+ indexx, AIFLAG);             
+		PlayerPrefs.SetInt("AIFLAGCOUNT", AIFLAG - 1);             
 		AIPlayerFlags.sprite = FlagSprite[AIFLAG - 1];
 		
 		AIPlayerFlag.SetActive(true);
