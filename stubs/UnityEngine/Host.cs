@@ -43,7 +43,15 @@ namespace UnityEngine
 			Camera.main = null;
 		}
 
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 		internal static MethodInfo FindMethod(Type type, string name)
+		{
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+			MethodInfo found;
+			if (!methods.TryGetValue(key, out found)) methods[key] = found = Lookup(type, name);
+			return found;
+		}
+		static MethodInfo Lookup(Type type, string name)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
