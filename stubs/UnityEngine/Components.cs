@@ -4,27 +4,20 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	/// <summary>No simulation of contacts: the body keeps its values and moves by its velocity.</summary>
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic;
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			velocity += mode == ForceMode.VelocityChange ? force : mode == ForceMode.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
-		}
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
+		public Vector3 velocity;
+		public float mass = 1f, drag;
+		public bool useGravity = true;
+		/// <summary>A force along the body's facing, for one physics step.</summary>
+		public void AddRelativeForce(Vector3 force) { velocity += transform.rotation * force * Time.fixedDeltaTime / mass; }
 		internal static void Integrate()
 		{
 			foreach (GameObject go in GameObject.SceneObjects())
 			{
 				Rigidbody rb = go.GetComponent<Rigidbody>();
-				if (rb != null && !rb.isKinematic && go.activeInHierarchy) go.transform.position += rb.velocity * Time.deltaTime;
+				if (rb != null && go.activeInHierarchy) go.transform.position += rb.velocity * Time.deltaTime;
 			}
 		}
 	}
@@ -32,7 +25,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 		internal virtual bool Hit(Ray ray, float distance, out float at) { at = 0; return false; }
 	}
 	public class BoxCollider : Collider
@@ -104,7 +96,7 @@ namespace UnityEngine
 			{
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
-					if (c is Collider col && col.enabled && col.Hit(ray, distance, out float at) && at < hit.distance)
+					if (c is Collider col && col.Hit(ray, distance, out float at) && at < hit.distance)
 						hit = new RaycastHit { collider = col, distance = at, point = ray.origin + ray.direction * at };
 			}
 			return hit.collider != null;
@@ -115,19 +107,16 @@ namespace UnityEngine
 	{
 		/// <summary>Host: the scene's main camera.</summary>
 		public static Camera main;
-		public float fieldOfView = 60f;
 		/// <summary>A ray from the camera's position along its facing (no projection is drawn).</summary>
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
 	}
 
 	public class Texture : Object { public Texture() { } public Texture(string name) { objName = name; } }
-	public class Texture2D : Texture { public Texture2D() { } public Texture2D(string name) : base(name) { } }
 	public class Sprite : Object { public Sprite() { } public Sprite(string name) { objName = name; } }
 	public class AudioClip : Object { public AudioClip() { } public AudioClip(string name) { objName = name; } }
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 		public Material() { }
 		public Material(string name) { objName = name; }
 	}
@@ -136,11 +125,10 @@ namespace UnityEngine
 	{
 		public Material sharedMaterial = new Material();
 		[NonSerialized] Material instance;
-		public bool enabled = true;
 		/// <summary>This renderer's own copy of its material, as in Unity.</summary>
 		public Material material
 		{
-			get { return instance ?? (instance = new Material(sharedMaterial.name) { mainTexture = sharedMaterial.mainTexture, color = sharedMaterial.color }); }
+			get { return instance ?? (instance = new Material(sharedMaterial.name) { mainTexture = sharedMaterial.mainTexture }); }
 			set { sharedMaterial = instance = value; }
 		}
 	}
@@ -149,36 +137,21 @@ namespace UnityEngine
 	/// <summary>Records what was played.</summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop, mute, playOnAwake = true;
 		[NonSerialized] public readonly List<AudioClip> played = new List<AudioClip>();
-		public bool isPlaying { get; private set; }
 		public void PlayOneShot(AudioClip c) { played.Add(c); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { played.Add(c); }
-		public void Play() { played.Add(clip); isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	/// <summary>Records what was played.</summary>
 	public class Animation : Behaviour
 	{
 		[NonSerialized] public readonly List<string> played = new List<string>();
-		public bool Play() { played.Add(""); return true; }
 		public bool Play(string clip) { played.Add(clip); return true; }
-		public bool isPlaying { get { return false; } }
 	}
 	public class Animator : Behaviour
 	{
 		[NonSerialized] public readonly List<string> played = new List<string>();
 		public void Play(string state) { played.Add(state); }
-		public void SetTrigger(string name) { played.Add(name); }
-		public void SetBool(string name, bool value) { }
-	}
-	public class ParticleSystem : Component
-	{
-		public void Play() { }
-		public void Stop() { }
 	}
 
 	public class WaitForSeconds
@@ -186,5 +159,4 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame { }
 }

@@ -8,15 +8,10 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public void Normalize() { float m = magnitude; if (m > 1e-5f) { x /= m; y /= m; } else { x = y = 0; } }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3
@@ -27,7 +22,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
@@ -45,7 +39,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Vector3 v && this == v; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
@@ -65,12 +58,6 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) { return Axis(Vector3.up, y) * Axis(Vector3.right, x) * Axis(Vector3.forward, z); }
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			Vector3 f = forward.normalized;
-			float yaw = (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg, pitch = -(float)Math.Asin(Mathf.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg;
-			return Euler(pitch, yaw, 0);
-		}
 		public Vector3 eulerAngles
 		{
 			get
@@ -101,12 +88,9 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
-		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f); } }
 		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f); } }
-		public static Color gray { get { return grey; } }
 		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Color c && this == c; }
@@ -114,17 +98,10 @@ namespace UnityEngine
 		public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
 	}
 
-	public struct Rect
-	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-	}
-
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
@@ -135,15 +112,7 @@ namespace UnityEngine
 			return a + d * Clamp01(t);
 		}
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int CeilToInt(float v) { return (int)Math.Ceiling(v - 1e-4f); }
-		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
-		public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
-		public static float Round(float v) { return (float)Math.Round(v, MidpointRounding.ToEven); }
-		public static float Sin(float v) { return (float)Math.Sin(v); }
-		public static float Cos(float v) { return (float)Math.Cos(v); }
-		public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
 	}
 
 	public static class Random
@@ -152,18 +121,13 @@ namespace UnityEngine
 		public static System.Random source = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
-		public static float value { get { return (float)source.NextDouble(); } }
 	}
 
+	/// <summary>The log goes to the standard error, so that the example's screen stays on the standard output.</summary>
 	public static class Debug
 	{
-		/// <summary>Host: what was logged, for the example and the tests.</summary>
-		public static readonly List<string> log = new List<string>();
-		public static bool echo;
-		public static void Log(object message) { Write("" + message); }
-		public static void LogError(object message) { Write("Error: " + message); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
-		static void Write(string s) { log.Add(s); if (echo) Console.WriteLine(s); }
+		public static void Log(object message) { Console.Error.WriteLine(message); }
+		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
 	public static class Time
@@ -175,25 +139,22 @@ namespace UnityEngine
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		internal static void Advance()
 		{
 			frameCount++;
 			deltaTime = frameTime * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += frameTime;
 		}
-		internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; deltaTime = 0; time = 0; frameCount = 0; realtimeSinceStartup = 0; }
+		internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; deltaTime = 0; time = 0; frameCount = 0; }
 	}
 
-	public enum KeyCode { None, LeftArrow, RightArrow, UpArrow, DownArrow, Space, Escape, Return }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None, LeftArrow, RightArrow }
+	public enum TouchPhase { Began, Moved, Ended }
 	public struct Touch
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	/// <summary>Input, set by the host: a button pressed this frame is down for one frame, held until released, up for one frame.</summary>
@@ -205,7 +166,6 @@ namespace UnityEngine
 		public static readonly List<Touch> touches = new List<Touch>();
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int i) { return touches[i]; }
-		public static bool GetMouseButton(int b) { return held[b]; }
 		public static bool GetMouseButtonDown(int b) { return down[b]; }
 		public static bool GetMouseButtonUp(int b) { return up[b]; }
 		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
@@ -222,13 +182,13 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			for (int i = 0; i < 3; i++) down[i] = up[i] = false;
-			touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
+			touches.RemoveAll(t => t.phase == TouchPhase.Ended);
 		}
 		internal static void Reset() { EndFrame(); for (int i = 0; i < 3; i++) held[i] = false; keys.Clear(); touches.Clear(); mousePosition = Vector3.zero; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { OSXEditor, Android }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -250,8 +210,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Host.pendingLevel = name; }
 		public static void LoadLevel(int index) { Host.pendingLevel = levels[index]; }
 		public static void LoadLevelAdditive(string name) { additiveLevels.Add(name); }
-		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Host.Quit(); }
 		internal static void Reset()
 		{
 			loadedLevelName = "";
@@ -264,17 +222,10 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+		public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 	}

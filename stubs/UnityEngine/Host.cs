@@ -118,17 +118,6 @@ namespace UnityEngine
 			Advance(c);
 			return c;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine, string method = null)
-		{
-			foreach (Coroutine c in coroutines)
-				if (c.owner == (object)owner && (method == null ? routine == null || c.root == routine : c.root.GetType().Name.Contains("<" + method + ">")))
-					c.done = true;
-		}
-		internal static IEnumerator InvokeLater(MonoBehaviour owner, string method, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Call(owner, method);
-		}
 
 		static bool Alive(Coroutine c) { return !c.done && !c.owner.destroyed && c.owner.gameObject.activeInHierarchy; }
 
@@ -229,7 +218,7 @@ namespace UnityEngine
 				Application.loadedLevelName = pendingLevel;
 				pendingLevel = null;
 				foreach (GameObject go in GameObject.SceneObjects().ToArray())
-					if (go.transform.parentT == null && !go.keepOnLoad) DestroyNow(go);
+					if (go.transform.parentT == null) DestroyNow(go);
 				LevelLoaded?.Invoke(Application.loadedLevelName);
 			}
 		}

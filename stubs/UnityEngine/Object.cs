@@ -28,6 +28,7 @@ namespace UnityEngine
 			Object copy = Cloner.Instantiate(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
 			return copy;
 		}
+
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -37,11 +38,6 @@ namespace UnityEngine
 			Host.ScheduleDestroy(obj, Time.time + t, t > 0f);
 		}
 		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-		}
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (GameObject go in GameObject.SceneObjects())
@@ -56,12 +52,9 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Component> components = new List<Component>();
 		[NonSerialized] internal bool activeSelfFlag = true;
 		[NonSerialized] internal bool isPrefab;
-		[NonSerialized] internal bool keepOnLoad;
 		[NonSerialized] internal static readonly List<GameObject> all = new List<GameObject>();
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool prefab)
 		{
@@ -83,7 +76,6 @@ namespace UnityEngine
 		{
 			get { return !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		internal bool InScene { get { return !destroyed && !transform.root.gameObject.isPrefab; } }
 
 		public void SetActive(bool value)
@@ -94,8 +86,6 @@ namespace UnityEngine
 			if (InScene && was != activeInHierarchy) Host.HierarchyActiveChanged(this, !was);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public T GetComponent<T>() where T : class
 		{
 			foreach (Component c in components) if (c is T t && !c.destroyed) return t;
@@ -104,11 +94,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
-		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
 			return null;
 		}
 		public T[] GetComponentsInChildren<T>() where T : class
@@ -175,7 +160,6 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects()) if (go.activeInHierarchy && go.tag == tag) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> list = new List<GameObject>();
@@ -188,7 +172,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 
 	public class Component : Object
@@ -200,9 +183,7 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public void SendMessage(string method) { go.SendMessage(method); }
 		public void SendMessage(string method, object value) { go.SendMessage(method, value); }
 		public Animation animation { get { return go.animation; } }
@@ -210,7 +191,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
-		public Camera camera { get { return go.camera; } }
 	}
 
 	public class Behaviour : Component
@@ -226,7 +206,6 @@ namespace UnityEngine
 				if (go != null && go.InScene && go.activeInHierarchy) Host.EnabledChanged(this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -234,23 +213,10 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string method)
-		{
-			return StartCoroutine((IEnumerator)Host.FindMethod(GetType(), method).Invoke(this, null));
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, routine); }
-		public void StopCoroutine(string method) { Host.StopCoroutines(this, null, method); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
-		public void Invoke(string method, float time) { StartCoroutine(Host.InvokeLater(this, method, time)); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
 	/// <summary>Copies an object and its children into the scene, as Instantiate does.</summary>
 	static class Cloner
@@ -273,7 +239,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name);
 			map[source] = copy;
 			copy.tag = source.tag;
-			copy.layer = source.layer;
 			copy.activeSelfFlag = source.activeSelfFlag;
 			map[source.transform] = copy.transform;
 			foreach (Component c in source.components)
@@ -298,7 +263,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engine && !f.IsPublic) continue;
 					f.SetValue(to, Map(f.GetValue(from), map));
 				}
 		}

@@ -12,16 +12,10 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
-	}
-	public class RawImage : Graphic
-	{
-		public Texture texture;
 	}
 	public class Selectable : Behaviour
 	{
@@ -39,16 +33,9 @@ namespace UnityEngine.UI
 	public class ScrollRect : Behaviour
 	{
 		public RectTransform content;
-		public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
+		public float verticalNormalizedPosition = 1f;
 	}
-	public class GridLayoutGroup : Behaviour
-	{
-		public Vector2 cellSize, spacing;
-	}
-	public class InputField : Selectable
-	{
-		public string text = "";
-	}
+	public class GridLayoutGroup : Behaviour { }
 }
 
 namespace UnityEngine.EventSystems
