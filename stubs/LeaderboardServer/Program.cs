@@ -65,11 +65,10 @@ page.MapGet("/levelupdate.php", (string? uid, int ulevel) =>
     return Results.Text("ok");
 });
 
-// A player the board does not hold is refused, as scoreupdate/levelupdate do (ProfileScript then keeps the delete for later).
+// Deleting a player who is not there leaves nothing to delete: answered as done, like the SQL DELETE.
 page.MapGet("/deleteplayer.php", (string? uid) =>
 {
-    lock (players)
-        if (players.RemoveAll(p => p.Uid == uid) == 0) return Results.Text("no such player", statusCode: 404);
+    lock (players) players.RemoveAll(p => p.Uid == uid);
     return Results.Text("ok");
 });
 

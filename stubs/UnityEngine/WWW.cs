@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: WWW, a real HTTP GET with HttpClient, finishing in the background.
-// HttpClient reads the http_proxy setting once per process, before its first request.
+// HttpClient reads the http_proxy setting once per process, before its first request. A device without internet
+// (Application.internetReachability NotReachable, a host setting) cannot reach the server: the request fails.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -24,6 +25,7 @@ namespace UnityEngine
 		{
 			try
 			{
+				if (Application.internetReachability == NetworkReachability.NotReachable) throw new HttpRequestException("Cannot resolve destination host");
 				using (HttpResponseMessage response = await client.GetAsync(address).ConfigureAwait(false))
 				{
 					body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);

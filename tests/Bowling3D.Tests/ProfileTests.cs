@@ -140,10 +140,8 @@ public class ProfileTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("isFirstEnter"));
 	}
 
-	// The server stand-in refuses a player it does not hold (a registration that never arrived):
-	// to the script that is a failed request, as when the server cannot be reached.
 	[Fact]
-	public void DeleteThatTheServerRefusesIsRememberedForLater()
+	public void DeleteWhenTheServerCannotBeReachedIsRememberedForLater()
 	{
 		PlayerPrefs.SetString("ID", "NEVERARRIVED");
 		PlayerPrefs.SetInt("FLAGCOUNT", 1);
@@ -152,6 +150,7 @@ public class ProfileTests : GameTest
 
 		profile.delete();
 		Host.Run(0.3f);
+		Application.internetReachability = NetworkReachability.NotReachable;
 		profile.yesClick();
 		Host.Run(0.6f);
 		Assert.Equal(1, PlayerPrefs.GetInt("IsDeleted"));
