@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal IEnumerator root;
 		internal object wait;
 		internal float resumeAt;
 		internal int frame;
@@ -112,7 +111,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner, root = routine };
+			Coroutine c = new Coroutine { owner = owner };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Advance(c);
