@@ -69,8 +69,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts = new ContactPoint[1];
-		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public struct Ray
@@ -81,9 +79,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics
@@ -97,7 +93,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
 					if (c is Collider col && col.Hit(ray, distance, out float at) && at < hit.distance)
-						hit = new RaycastHit { collider = col, distance = at, point = ray.origin + ray.direction * at };
+						hit = new RaycastHit { collider = col, distance = at };
 			}
 			return hit.collider != null;
 		}
@@ -111,9 +107,9 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
 	}
 
-	public class Texture : Object { public Texture() { } public Texture(string name) { objName = name; } }
-	public class Sprite : Object { public Sprite() { } public Sprite(string name) { objName = name; } }
-	public class AudioClip : Object { public AudioClip() { } public AudioClip(string name) { objName = name; } }
+	public class Texture : Object { public Texture(string name) { objName = name; } }
+	public class Sprite : Object { public Sprite(string name) { objName = name; } }
+	public class AudioClip : Object { public AudioClip(string name) { objName = name; } }
 	public class Material : Object
 	{
 		public Texture mainTexture;
@@ -129,7 +125,6 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return instance ?? (instance = new Material(sharedMaterial.name) { mainTexture = sharedMaterial.mainTexture }); }
-			set { sharedMaterial = instance = value; }
 		}
 	}
 	public class MeshRenderer : Renderer { }
@@ -150,8 +145,7 @@ namespace UnityEngine
 	}
 	public class Animator : Behaviour
 	{
-		[NonSerialized] public readonly List<string> played = new List<string>();
-		public void Play(string state) { played.Add(state); }
+		public void Play(string state) { }
 	}
 
 	public class WaitForSeconds

@@ -41,7 +41,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
 	public struct Quaternion
@@ -84,18 +83,15 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
-		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color red { get { return new Color(1, 0, 0); } }
-		public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f); } }
-		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
+		public float r, g, a;
+		public static Color white { get { return new Color { r = 1, g = 1, a = 1 }; } }
+		public static Color red { get { return new Color { r = 1, a = 1 }; } }
+		public static Color yellow { get { return new Color { r = 1, g = 0.92156863f, a = 1 }; } }
+		public static Color grey { get { return new Color { r = 0.5f, g = 0.5f, a = 1 }; } }
+		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.a == b.a; }
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Color c && this == c; }
-		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode(); }
-		public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
+		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ a.GetHashCode(); }
 	}
 
 	public static class Mathf
@@ -120,7 +116,6 @@ namespace UnityEngine
 		/// <summary>Host: seed for repeatable runs.</summary>
 		public static System.Random source = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 	}
 
 	/// <summary>The log goes to the standard error, so that the example's screen stays on the standard output.</summary>
@@ -149,8 +144,8 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1f; fixedDeltaTime = 0.02f; deltaTime = 0; time = 0; frameCount = 0; }
 	}
 
-	public enum KeyCode { None, LeftArrow, RightArrow }
-	public enum TouchPhase { Began, Moved, Ended }
+	public enum KeyCode { LeftArrow, RightArrow }
+	public enum TouchPhase { Began, Ended }
 	public struct Touch
 	{
 		public Vector2 position;
@@ -177,8 +172,6 @@ namespace UnityEngine
 			if (!pressed && held[b]) up[b] = true;
 			held[b] = pressed;
 		}
-		/// <summary>Host: hold or release a key.</summary>
-		public static void SetKey(KeyCode k, bool pressed) { if (pressed) keys.Add(k); else keys.Remove(k); }
 		internal static void EndFrame()
 		{
 			for (int i = 0; i < 3; i++) down[i] = up[i] = false;
@@ -198,7 +191,6 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		/// <summary>Host: the build's scene list, for loading by index.</summary>
 		public static List<string> levels = new List<string>();
-		public static readonly List<string> additiveLevels = new List<string>();
 		public static int loadedLevel
 		{
 			get
@@ -209,13 +201,12 @@ namespace UnityEngine
 		}
 		public static void LoadLevel(string name) { Host.pendingLevel = name; }
 		public static void LoadLevel(int index) { Host.pendingLevel = levels[index]; }
-		public static void LoadLevelAdditive(string name) { additiveLevels.Add(name); }
+		public static void LoadLevelAdditive(string name) { }
 		internal static void Reset()
 		{
 			loadedLevelName = "";
 			platform = RuntimePlatform.Android;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			additiveLevels.Clear();
 		}
 	}
 

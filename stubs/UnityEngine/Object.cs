@@ -182,14 +182,10 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
-		public void SendMessage(string method) { go.SendMessage(method); }
-		public void SendMessage(string method, object value) { go.SendMessage(method, value); }
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
-		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
 	}
 

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		internal static readonly List<WWW> pending = new List<WWW>();
@@ -17,7 +17,6 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			task = Fetch(url);
 			lock (pending) pending.Add(this);
 		}
@@ -35,12 +34,10 @@ namespace UnityEngine
 			catch (Exception e) { failure = e.Message; body = ""; }
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
 		public string text { get { return isDone ? body : ""; } }
 		public string error { get { return isDone ? failure : null; } }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
-		public void Dispose() { }
 
 		/// <summary>Downloads finish between frames: the frame loop waits for those in flight (at most the client's timeout).</summary>
 		internal static void WaitPending()

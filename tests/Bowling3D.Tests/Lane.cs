@@ -1,4 +1,3 @@
-// READY
 // Lane: the host's part that every bowling scene shares, as the scripts look it up.
 //   var lane = new Lane();                       // builds the scene objects and the prefabs (call after Host.Reset)
 //   lane.Wire(manager);                          // sets a mode manager's / GUI manager's public fields by their names

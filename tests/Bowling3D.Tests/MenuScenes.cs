@@ -1,5 +1,5 @@
 // The host's part for the menus: the screens that the main menu, the game mode and the challenge menus open.
-// Screens of other jobs (profile, shop, room selection, world map) are plain prefabs, named as their canvases.
+// The profile, shop, room selection and world map screens are plain prefabs, named as their canvases.
 using UnityEngine;
 using UnityEngine.UI;
 

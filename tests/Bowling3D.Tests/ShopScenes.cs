@@ -7,7 +7,7 @@ public static class ShopScenes
 {
 	public static readonly Material High = new Material("BtnHighLight");
 
-	/// <summary>The sound manager every scene has, and a player with these coins who owns the first of each item (job 1).</summary>
+	/// <summary>The sound manager every scene has, and a player with these coins who owns the first of each item, as a new player starts.</summary>
 	public static void Player(int coins)
 	{
 		Build.SoundManager();
