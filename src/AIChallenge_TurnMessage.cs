@@ -98,6 +98,8 @@ public class AIChallenge_TurnMessage : MonoBehaviour {
 		TapToContinue.SetActive(true);
 		RC =PlayerPrefs.GetInt("RoundCounter");
 		FC =PlayerPrefs.GetInt("FrameCounter");
+		if(FC > 10)
+			FC = 10 ;
 		PS = PlayerPrefs.GetInt("LBoard_score");
 		if(RC%2==0)
 		{
@@ -118,6 +120,8 @@ public class AIChallenge_TurnMessage : MonoBehaviour {
 		TapToContinue.SetActive(false);
 		RC =PlayerPrefs.GetInt("AIRoundCounter");
 		FC =PlayerPrefs.GetInt("AIFrameCounter");
+		if(FC > 10)
+			FC = 10 ;
 		PS = PlayerPrefs.GetInt("AILBoard_score");
 		if(RC%2==0)
 		{

@@ -255,10 +255,10 @@ public class _ScoreManager : MonoBehaviour {
 				PlayerPrefs.SetInt("TotalSave"+(j+1), PlayerPrefs.GetInt("TotalScore"+(j+1)));}
 		}
 		else if (PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-3)) > 0 && PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-1)) > 0 && RoundCount == 20) {
-			for (int j=0; j<FrameCount-1; j++) {
-				FrameScore[j].text=string.Empty+PlayerPrefs.GetInt("TotalScore"+(FrameCount-1));
+			for (int j=0; j<FrameCount; j++) {
+				FrameScore[j].text=string.Empty+PlayerPrefs.GetInt("TotalScore"+FrameCount);
 			}
-			PlayerPrefs.SetInt("TotalSave"+(FrameCount-1), PlayerPrefs.GetInt("TotalScore"+(FrameCount-1)));
+			PlayerPrefs.SetInt("TotalSave"+FrameCount, PlayerPrefs.GetInt("TotalScore"+FrameCount));
 		}
 	}
 	void SaveTotal()
@@ -380,7 +380,7 @@ public class _ScoreManager : MonoBehaviour {
 			PlayerPrefs.SetInt ("LBoard_score", LB_score);
 			}
 		else{
-			LB_score = PlayerPrefs.GetInt("TotalSave"+(FrameCount-1) )+ ScoreGet+ PlayerPrefs.GetInt("ScoreGetd"+(RoundCount-1));
+			LB_score = PlayerPrefs.GetInt("TotalSave"+(PlayerPrefs.GetInt("StrikeIndication"+(RoundCount-1)) > 0 ? FrameCount : FrameCount-1) )+ ScoreGet+ PlayerPrefs.GetInt("ScoreGetd"+(RoundCount-1));
 			TotalScore.text =  string.Empty +LB_score;
 			PlayerPrefs.SetInt ("LBoard_score", LB_score);
 			}

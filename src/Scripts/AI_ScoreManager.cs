@@ -243,11 +243,11 @@ public class AI_ScoreManager : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 3)) > 0 && PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 1)) > 0 && RoundCount == 20)
         {
-            for (int i = 0; i < (FrameCount - 1); i++)
+            for (int i = 0; i < FrameCount; i++)
             {
-                FrameScore[i].text = string.Empty + PlayerPrefs.GetInt("AITotalScore" + (FrameCount - 1));
+                FrameScore[i].text = string.Empty + PlayerPrefs.GetInt("AITotalScore" + FrameCount);
             }
-            PlayerPrefs.SetInt("AITotalSave" + (FrameCount - 1), PlayerPrefs.GetInt("AITotalScore" + (FrameCount - 1)));
+            PlayerPrefs.SetInt("AITotalSave" + FrameCount, PlayerPrefs.GetInt("AITotalScore" + FrameCount));
         }
     }
     void SaveTotal()
@@ -321,7 +321,7 @@ public class AI_ScoreManager : MonoBehaviour
             else
             {
                 //saving in even of the next round 
-                totalScore = PlayerPrefs.GetInt("AITotalSave" + (FrameCount - 1)) + ScoreGet + PlayerPrefs.GetInt("AIScoreGetd" + (RoundCount - 1));
+                totalScore = PlayerPrefs.GetInt("AITotalSave" + (PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount - 1)) > 0 ? FrameCount : FrameCount - 1)) + ScoreGet + PlayerPrefs.GetInt("AIScoreGetd" + (RoundCount - 1));
                 TotalScore.text = string.Empty + totalScore;
                 PlayerPrefs.SetInt("AILBoard_score", totalScore);
             }

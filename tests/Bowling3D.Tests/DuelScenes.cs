@@ -22,12 +22,15 @@ public class DuelScene
 	public readonly Text Timer, Result;
 	/// <summary>The AI ball's forward speed when thrown, and how far the curve moved it sideways in its first frames.</summary>
 	public readonly List<float> AISpeeds = new List<float>(), AISteers = new List<float>();
+	/// <summary>Each board's total as it changed during Play.</summary>
+	public readonly List<string>[] TotalsShown = { new List<string>(), new List<string>() };
 
 	public DuelScene(bool ai)
 	{
 		AI = ai;
 		Application.loadedLevelName = ai ? "AIChallengeMode" : "2_PlayerMode";
 		Lane = new Lane();
+		Lane.Sound.ClapSound = new AudioClip("clap");
 		GameObject cam = Lane.MainCamera, sound = Lane.Sound.gameObject, pauseButton = Build.Button("PauseButton");
 		GameObject startSound = Build.Obj("TwoPlayerSound");
 		startSound.AddComponent<AudioSource>();
@@ -116,6 +119,7 @@ public class DuelScene
 			Func<bool> ready = () => Lane.Ball != null && Lane.Ball != last && (Find("PowerSlider") && Find("BallChangeButton")
 				|| AI && Indicators[1].activeSelf && Lane.Ball.GetComponent<Rigidbody>().velocity.magnitude > 0);
 			if (!Host.RunUntil(() => GameOver.activeSelf || TurnMsg.activeSelf != shown || Waiting || ready(), 60)) Assert.Fail(Build.Screen());
+			for (int i = 0; i < 2; i++) if (TotalsShown[i].LastOrDefault() != Totals[i].text) TotalsShown[i].Add(Totals[i].text);
 			if (TurnMsg.activeSelf != shown)
 			{
 				if (shown = TurnMsg.activeSelf) turns.Add(Turn);

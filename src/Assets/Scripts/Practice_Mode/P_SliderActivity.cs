@@ -111,11 +111,11 @@ public class P_SliderActivity : MonoBehaviour {
         int RoundCount = PlayerPrefs.GetInt("RoundCounter");
         int PinCount = PlayerPrefs.GetInt("PinCount");
         Destroy(GameObject.Find("_TouchManagerUgui(Clone)"));
-        if (RoundCount % 2 != 0 && PinCount > 9) {
+        if ((RoundCount % 2 != 0 || PlayerPrefs.GetInt("ScoreGetd" + (RoundCount - 1)) > 9) && PinCount > 9) {
             StartCoroutine(WaitForStrikeMessage());
             StartCoroutine(WaitForMsgFalse());
         }
-        if (RoundCount % 2 == 0)
+        if (RoundCount % 2 == 0 && PlayerPrefs.GetInt("ScoreGetd" + (RoundCount - 1)) < 10)
         {
             if (PinCount >= 10 - PlayerPrefs.GetInt("ScoreGetd" + (RoundCount - 1)))
             {

@@ -173,7 +173,7 @@ public class SliderActivity : MonoBehaviour {
 					StartCoroutine(waitForStrikeMessage());
 
 					StartCoroutine (WaitForMsgFalse());
-								} else if (PinCount >= (10 - sparevalue)) {
+								} else if (PinCount >= (10 - sparevalue) && sparevalue < 10) {
 
 					StartCoroutine (WaitForSpareMessage());
 					

@@ -320,10 +320,10 @@ public class AIChPlayer1_ScoreManager : MonoBehaviour
 				PlayerPrefs.SetInt ("TotalSave" + (i + 1), PlayerPrefs.GetInt ("TotalScore" + (i + 1)));
 			}
 		} else if (PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 3)) > 0 && PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 1)) > 0 && RoundCount == 20) {
-			for (int i = 0; i < (FrameCount - 1); i++) {
-				FrameScore [i].text = string.Empty + PlayerPrefs.GetInt ("TotalScore" + (FrameCount - 1));
+			for (int i = 0; i < FrameCount; i++) {
+				FrameScore [i].text = string.Empty + PlayerPrefs.GetInt ("TotalScore" + FrameCount);
 			}
-			PlayerPrefs.SetInt ("TotalSave" + (FrameCount - 1), PlayerPrefs.GetInt ("TotalScore" + (FrameCount - 1)));
+			PlayerPrefs.SetInt ("TotalSave" + FrameCount, PlayerPrefs.GetInt ("TotalScore" + FrameCount));
 		}
 	}
 	
@@ -369,7 +369,7 @@ public class AIChPlayer1_ScoreManager : MonoBehaviour
 				TotalScore.text = string.Empty + LB_score;
 				PlayerPrefs.SetInt("LBoard_score", LB_score);
 			} else {
-				LB_score = PlayerPrefs.GetInt ("TotalSave" + (FrameCount - 1)) + ScoreGet + PlayerPrefs.GetInt ("ScoreGetd" + (RoundCount - 1));
+				LB_score = PlayerPrefs.GetInt ("TotalSave" + (PlayerPrefs.GetInt ("StrikeIndication" + (RoundCount - 1)) > 0 ? FrameCount : FrameCount - 1)) + ScoreGet + PlayerPrefs.GetInt ("ScoreGetd" + (RoundCount - 1));
 				TotalScore.text = string.Empty + LB_score;
 				PlayerPrefs.SetInt ("LBoard_score", LB_score);
 			}

@@ -203,10 +203,10 @@ public class AIChPlayer2_ScoreManager : MonoBehaviour {
 				PlayerPrefs.SetInt ("AITotalSave" + (i+1), PlayerPrefs.GetInt("AITotalScore" + (i+1)));
 			}
 		}else if (PlayerPrefs.GetInt("AIStrikeIndication" +(RoundCount - 3))>0 && PlayerPrefs.GetInt("AIStrikeIndication" + (RoundCount -1)) >0 && RoundCount == 20){
-			for (int i = 0; i<FrameCount -1; i++){
-				FrameScore[i].text = string.Empty + PlayerPrefs.GetInt ("AITotalScore" + (FrameCount - 1));
+			for (int i = 0; i<FrameCount; i++){
+				FrameScore[i].text = string.Empty + PlayerPrefs.GetInt ("AITotalScore" + FrameCount);
 			}
-			PlayerPrefs.SetInt ("AITotalSave" + (FrameCount - 1), PlayerPrefs.GetInt("AITotalScore" + (FrameCount - 1)));
+			PlayerPrefs.SetInt ("AITotalSave" + FrameCount, PlayerPrefs.GetInt("AITotalScore" + FrameCount));
 
 		}
 
@@ -259,7 +259,7 @@ public class AIChPlayer2_ScoreManager : MonoBehaviour {
 
             }
             else{
-				sumtotal = PlayerPrefs.GetInt ("AITotalSave" + (FrameCount -1)) + ScoreGet + PlayerPrefs.GetInt("AIScoreGetd" +(RoundCount -1));
+				sumtotal = PlayerPrefs.GetInt ("AITotalSave" + (PlayerPrefs.GetInt("AIStrikeIndication" +(RoundCount -1)) > 0 ? FrameCount : FrameCount -1)) + ScoreGet + PlayerPrefs.GetInt("AIScoreGetd" +(RoundCount -1));
 				TotalScore.text = string.Empty +  sumtotal;
                 PlayerPrefs.SetInt("AILBoard_score", sumtotal);
             }
