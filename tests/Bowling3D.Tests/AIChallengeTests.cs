@@ -21,10 +21,10 @@ public class AIChallengeTests : GameTest
 		AISearching s = DuelScene.Search();
 		Host.Run(2.5f);
 		Assert.Equal("ALICE", s.PlayerName.text);
-		Assert.Same(DuelScene.Flags[6], s.FlagImage.sprite);
+		Assert.Same(ProfileScene.Flags[6], s.FlagImage.sprite);
 		Assert.True(s.AIPlayerName.activeSelf && s.AIPlayerFlag.activeSelf && s.StartBowlingbtn.interactable);
 		Assert.Equal(PlayerPrefs.GetString("AIPlayerNamess"), s.AIPlayerNames.text);
-		Assert.Same(DuelScene.Flags[PlayerPrefs.GetInt("AIFLAGCOUNT")], s.AIPlayerFlags.sprite);
+		Assert.Same(ProfileScene.Flags[PlayerPrefs.GetInt("AIFLAGCOUNT")], s.AIPlayerFlags.sprite);
 		Assert.Equal(" SKILL : " + PlayerPrefs.GetInt("AISkilValue") + " %", s.SkillsText.text);
 		Assert.InRange(PlayerPrefs.GetInt("AISkilValue"), 50, 94);
 
@@ -38,7 +38,7 @@ public class AIChallengeTests : GameTest
 			Host.Run(2.5f);
 			Assert.True(s.AIPlayerName.activeSelf);
 			Assert.Equal(PlayerPrefs.GetString("AIPlayerNamess"), s.AIPlayerNames.text);
-			Assert.Same(DuelScene.Flags[PlayerPrefs.GetInt("AIFLAGCOUNT")], s.AIPlayerFlags.sprite);
+			Assert.Same(ProfileScene.Flags[PlayerPrefs.GetInt("AIFLAGCOUNT")], s.AIPlayerFlags.sprite);
 			Assert.InRange(PlayerPrefs.GetInt("AISkilValue"), coins == 20 ? 20 : 50, coins == 20 ? 44 : 94);
 		}
 		s.SearchAgainClick();
@@ -97,7 +97,7 @@ public class AIChallengeTests : GameTest
 		Assert.Equal("18 26 34 42 50 58 66 74 101 120", DuelScene.Row(s.Frames[1]));
 		Assert.DoesNotContain(s.Lane.Sound.ClapSound, s.Lane.Sound.audio.played);
 		Assert.Equal(new[] { "ALICE", ai }, s.Names.Select(t => DuelScene.Words(t.text)));
-		Assert.Equal(new[] { DuelScene.Flags[6], flag }, s.BoardFlags.Select(i => i.sprite));
+		Assert.Equal(new[] { ProfileScene.Flags[6], flag }, s.BoardFlags.Select(i => i.sprite));
 		Assert.Equal(new[] { "ALICE", ai }, s.HudTexts.Take(2).Select(t => DuelScene.Words(t.text)));
 		Assert.Equal(new[] { "86", "120", "ALICE", ai }, s.Scores.Select(t => DuelScene.Words(t.text)));
 		Assert.Equal(ai + " Won the Match", DuelScene.Words(s.Result.text));

@@ -11,7 +11,6 @@ using Xunit;
 
 public class DuelScene
 {
-	public static readonly Sprite[] Flags = Enumerable.Range(1, 50).Select(i => new Sprite("Flag" + i)).ToArray();
 	public readonly bool AI;
 	public readonly Lane Lane;
 	public readonly GameObject Manager, TurnMsg, Tap, Board, GameOver, TimeUp, Hud, CurvePlane, PausePanel;
@@ -72,7 +71,7 @@ public class DuelScene
 			Type type = ai ? (i == 0 ? typeof(AIChPlayer1_ScoreManager) : typeof(AIChPlayer2_ScoreManager)) : i == 0 ? typeof(_ScoreManager) : typeof(AI_ScoreManager);
 			Set(sb.AddComponent(type), "RoundScore", Rounds[i] = Texts("Round", rows, 21), "FrameScore", Frames[i] = Texts("Frame", rows, 10),
 				"TotalScore", Totals[i] = Build.Text("Total", rows), "FrameNotext", frameNo, "RoundNotext", frameNo,
-				"PlayerName", Names[i] = Build.Text("Name", rows), "Flag", BoardFlags[i] = Build.Image("Flag", rows), "FlagSprite", Flags);
+				"PlayerName", Names[i] = Build.Text("Name", rows), "Flag", BoardFlags[i] = Build.Image("Flag", rows), "FlagSprite", ProfileScene.Flags);
 		}
 		Set(Board.AddComponent(ai ? typeof(AIChallenge_S_MaangerHandler) : typeof(TwoPlayer_S_MaangerHandler)), "SB_1", Boards[0], "SB_2", Boards[1],
 			"GameOver", GameOver, "PlayerTurnMsg", TurnMsg, "TimeUpMessage", TimeUp, "SoundManager", sound, "TwoPlayerManager", Manager, "AICh_manager", Manager);
@@ -159,7 +158,7 @@ public class DuelScene
 		s.btnHighLt = new Material("BtnHigh");
 		s.PlayerName = Build.Text("PlayerName", p);
 		s.FlagImage = Build.Image("Flag", p);
-		s.FlagSprite = Flags;
+		s.FlagSprite = ProfileScene.Flags;
 		s.Searching = Build.Obj("Searching", p);
 		s.AIPlayerName = Build.Inactive("AIName", p);
 		s.AIPlayerNames = Build.Text("Text", s.AIPlayerName);

@@ -9,10 +9,7 @@ using UnityEngine.UI;
 
 public static class ProfileScene
 {
-	public static Sprite[] Flags()
-	{
-		return Enumerable.Range(1, 50).Select(i => new Sprite("Flag" + i)).ToArray();
-	}
+	public static readonly Sprite[] Flags = Enumerable.Range(1, 50).Select(i => new Sprite("Flag" + i)).ToArray();
 
 	/// <summary>The profile canvas: the profile panel with its texts and buttons, the delete warning with Yes and No.</summary>
 	public static GameObject ProfilePrefab()
@@ -26,7 +23,7 @@ public static class ProfileScene
 		p.HighScore = Build.Text("HighScore", p.profile);
 		p.achievementCount = Build.Text("Achievements", p.profile);
 		p.FlagImage = Build.Image("Flag", p.profile);
-		p.FlagSprite = Flags();
+		p.FlagSprite = Flags;
 		p.achBtn = Build.Button("AchievementsButton", p.profile);
 		p.leadBtn = Build.Button("LeaderboardButton", p.profile);
 		p.deleteBtn = Build.Button("DeleteButton", p.profile);
@@ -57,7 +54,7 @@ public static class ProfileScene
 		lb.NoData = Build.Inactive("NoData", prefab);
 		lb.CountryPanel = Build.Inactive("CountryPanel", prefab);
 		lb.selectedCountry = Build.Image("SelectedCountry", prefab);
-		lb.flagsprite = Flags();
+		lb.flagsprite = Flags;
 		lb.IndiBtn = Build.Button("IndividualButton", prefab).GetComponent<Button>();
 		lb.NationalBtn = Build.Button("NationalButton", prefab).GetComponent<Button>();
 		lb.InterBtn = Build.Button("InternationalButton", prefab).GetComponent<Button>();

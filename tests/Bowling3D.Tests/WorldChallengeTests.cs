@@ -62,9 +62,9 @@ public class WorldChallengeTests : GameTest
 		ChallengeMode_playerDetails d = Open(info).GetComponent<ChallengeMode_playerDetails>();
 		string[] shown = d.AIPlayerName.Select(t => t.text).ToArray();
 		for (int i = 0; i < 6; i++)
-			Assert.Equal(shown[i] + "|" + (System.Array.IndexOf(Flags, d.AIFlagImage[i].sprite) + 1), PlayerPrefs.GetString("AIName" + (i + 1)));
+			Assert.Equal(shown[i] + "|" + (System.Array.IndexOf(ProfileScene.Flags, d.AIFlagImage[i].sprite) + 1), PlayerPrefs.GetString("AIName" + (i + 1)));
 		Assert.Equal(new[] { "SYDNEY ", "CHALLENGE :  LEVEL - 2" }, new[] { d.CityName.text, d.LevelNo.text });
-		Assert.Same(Flags[2], d.PlayerFlagImage.sprite);
+		Assert.Same(ProfileScene.Flags[2], d.PlayerFlagImage.sprite);
 		d.OnBackClick();
 		Host.Run(0.5f);
 		d = Open(info).GetComponent<ChallengeMode_playerDetails>();
@@ -134,7 +134,7 @@ public class WorldChallengeTests : GameTest
 		Assert.Equal(new[] { 230, 200, 100 + match, 170, 140, 110, 80 }.OrderByDescending(s => s), shown);
 		int me = System.Array.FindIndex(w.PlayersName, t => t.text == "ANNA");
 		Assert.Equal(Color.yellow, w.PlayersName[me].color);
-		Assert.Same(Flags[2], w.FlagImage[me].sprite);
+		Assert.Same(ProfileScene.Flags[2], w.FlagImage[me].sprite);
 		Assert.Equal(230, PlayerPrefs.GetInt("AIWorldScored6"));
 		Assert.Contains("\"score\":" + (100 + match), Get("http://leaderboard.example/leaderboard/bowling3d/my_rank.php?uid=world-" + match));
 

@@ -9,7 +9,6 @@ using UnityEngine.UI;
 
 public static class WorldScenes
 {
-	public static readonly Sprite[] Flags = Many(50, i => new Sprite("flag" + (i + 1)));
 	public static T[] Many<T>(int n, Func<int, T> make) { return Enumerable.Range(0, n).Select(make).ToArray(); }
 	public static Dictionary<string, object> Named(params object[] kv)
 	{
@@ -57,7 +56,7 @@ public static class WorldScenes
 		w.GameInfoObject = info;
 		Fill(w, null, 8, "countryDisc", "MapParticle", "TrouphyImage");
 		ChallengeMode_playerDetails d = info.AddComponent<ChallengeMode_playerDetails>();
-		d.FlagSprite = Flags;
+		d.FlagSprite = ProfileScene.Flags;
 		d.selfObject = info;
 		d.WorldCanvasObj = map;
 		Fill(d, null, 8, "warningmessge", "LoadingObj");
@@ -88,7 +87,7 @@ public class GamePlay
 		if (!Application.levels.Contains("GamePlay")) Application.levels.Add("GamePlay");
 		if (match) Lane = new Lane(); else Build.SoundManager();
 		GameObject pause = Build.Button("PauseButton"), manager = Build.Obj("Manager");
-		Dictionary<string, object> shared = WorldScenes.Named("FlagSprite", WorldScenes.Flags, "PauseButton", pause, "pasueButton", pause,
+		Dictionary<string, object> shared = WorldScenes.Named("FlagSprite", ProfileScene.Flags, "PauseButton", pause, "pasueButton", pause,
 			"chManager", manager, "SoundManager", GameObject.Find("SoundManager"), "MainCam", match ? Lane.MainCamera : null, "PinFallImage", match ? Lane.PinPanel : null);
 
 		Game_Over g = GameOver.AddComponent<Game_Over>();
