@@ -43,27 +43,19 @@ page.MapGet("/addscore.php", (string? uname, string? uscore, string? ucountry, s
     return Results.Text("ok");
 });
 
-page.MapGet("/scoreupdate.php", (string? uid, long uscore) =>
+// scoreupdate.php and levelupdate.php change one value of a registered player.
+IResult Update(string? uid, Action<Player> set)
 {
     lock (players)
     {
         var p = Find(uid);
         if (p is null) return Results.Text("no such player", statusCode: 404);
-        p.Score = uscore;
+        set(p);
     }
     return Results.Text("ok");
-});
-
-page.MapGet("/levelupdate.php", (string? uid, int ulevel) =>
-{
-    lock (players)
-    {
-        var p = Find(uid);
-        if (p is null) return Results.Text("no such player", statusCode: 404);
-        p.Level = ulevel;
-    }
-    return Results.Text("ok");
-});
+}
+page.MapGet("/scoreupdate.php", (string? uid, long uscore) => Update(uid, p => p.Score = uscore));
+page.MapGet("/levelupdate.php", (string? uid, int ulevel) => Update(uid, p => p.Level = ulevel));
 
 // Deleting a player who is not there leaves nothing to delete: answered as done, like the SQL DELETE.
 page.MapGet("/deleteplayer.php", (string? uid) =>
