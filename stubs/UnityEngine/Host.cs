@@ -225,7 +225,7 @@ namespace UnityEngine
 		/// <summary>Called after LoadLevel takes effect, so that the host can build the next scene.</summary>
 		public static Action<string> LevelLoaded;
 
-		/// <summary>Runs frames for the given scaled seconds (real frames of Time.fixedDeltaTime each).</summary>
+		/// <summary>Runs frames for the given seconds (frames of Time.frameTime each).</summary>
 		public static void Run(float seconds)
 		{
 			int frames = Mathf.CeilToInt(seconds / Time.frameTime);
