@@ -361,11 +361,11 @@ public class AIChallengeManager : MonoBehaviour {
 
 
 
-		if (PlayerPrefs.GetInt ("StrikeIndication" + 19) > 0 || PlayerPrefs.GetInt ("AIStrikeIndication" + 19) > 0) {
+		if (PlayerPrefs.GetInt ((playerTurnIndex % 2 == 0 ? "AIStrikeIndication" : "StrikeIndication") + 19) > 0) {
 			RoundCount++;
 		}
 
-		if (PlayerPrefs.GetInt ("StrikeIndication" + 20) > 0 || PlayerPrefs.GetInt ("AIStrikeIndication" + 20) > 0) {
+		if (PlayerPrefs.GetInt ((playerTurnIndex % 2 == 0 ? "AIStrikeIndication" : "StrikeIndication") + 20) > 0) {
 			RoundCount++;
 		}
 

@@ -82,8 +82,8 @@ public class AIChallengeTests : GameTest
 		search.StartBowlingClick();
 		Assert.True(Host.RunUntil(() => s != null, 4f));
 
-		// the opponent's ball 19 gets a full rack only if the player's balls 20 and 21 leave it standing
-		var turns = s.Play(new[] { 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 10, 10, 0, 0 },
+		// the player's tenth leaves no pin standing; the opponent's tenth is rolled at its own racks
+		var turns = s.Play(new[] { 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 3, 4, 10, 10, 4, 6 },
 			new[] { 10, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 10, 10, 7, 2 });
 		Host.Step();
 
@@ -91,15 +91,15 @@ public class AIChallengeTests : GameTest
 		Assert.Equal("PLAYER " + ai + "|ROUND : 1|FRAME : 1|SCORE : 0", turns[1]);
 		Assert.Equal(22, turns.Count);
 		Assert.All(turns.Skip(18), t => Assert.Contains("|FRAME : 10|", t));
-		Assert.Equal(new[] { "76", "86" }, s.TotalsShown[0].TakeLast(2));
+		Assert.Equal(new[] { "94", "100" }, s.TotalsShown[0].TakeLast(2));
 		Assert.Equal(new[] { "118", "120" }, s.TotalsShown[1].TakeLast(2));
-		Assert.Equal("7 14 21 28 35 42 49 56 76 86", DuelScene.Row(s.Frames[0]));
+		Assert.Equal("7 14 21 28 35 42 49 56 80 100", DuelScene.Row(s.Frames[0]));
 		Assert.Equal("18 26 34 42 50 58 66 74 101 120", DuelScene.Row(s.Frames[1]));
 		Assert.DoesNotContain(s.Lane.Sound.ClapSound, s.Lane.Sound.audio.played);
 		Assert.Equal(new[] { "ALICE", ai }, s.Names.Select(t => DuelScene.Words(t.text)));
 		Assert.Equal(new[] { ProfileScene.Flags[6], flag }, s.BoardFlags.Select(i => i.sprite));
 		Assert.Equal(new[] { "ALICE", ai }, s.HudTexts.Take(2).Select(t => DuelScene.Words(t.text)));
-		Assert.Equal(new[] { "86", "120", "ALICE", ai }, s.Scores.Select(t => DuelScene.Words(t.text)));
+		Assert.Equal(new[] { "100", "120", "ALICE", ai }, s.Scores.Select(t => DuelScene.Words(t.text)));
 		Assert.Equal(ai + " Won the Match", DuelScene.Words(s.Result.text));
 		Assert.Equal(19, s.AISpeeds.Count);
 		Assert.All(s.AISpeeds, v => Assert.InRange(v, (5 * 450 + 1800) * 0.02f / 6 - 0.01f, (10 * 450 + 1800) * 0.02f / 6 + 0.01f));

@@ -17,22 +17,22 @@ public class TwoPlayerTests : GameTest
 		Host.Run(3f);
 		Assert.Null(Lane.Ball);
 
-		// player 2's ball 20 finds the rack bare: after player 1's strikes on balls 19 and 20 the rack is kept for it
-		var turns = s.Play(new[] { 10, 7, 3, 9, 0, 10, 10, 8, 1, 6, 4, 0, 0, 10, 10, 10, 5 },
-			new[] { 3, 4, 5, 5, 10, 2, 6, 0, 9, 10, 4, 6, 7, 2, 10, 10, 0, 3 });
+		// player 1's tenth leaves two pins standing; player 2's ball 19 gets its own full rack
+		var turns = s.Play(new[] { 10, 7, 3, 9, 0, 10, 10, 8, 1, 6, 4, 0, 0, 10, 10, 5, 3 },
+			new[] { 3, 4, 5, 5, 10, 2, 6, 0, 9, 10, 4, 6, 7, 2, 10, 10, 6, 2 });
 
 		var expected = Enumerable.Range(0, 18).Select(i => (i % 2 + 1, i / 2 + 1)).Concat(new[] { (1, 10), (1, 10), (2, 10), (2, 10) });
 		Assert.Equal(expected.Select(e => "PLAYER " + e.Item1 + "|ROUND : 1|FRAME : " + e.Item2), turns.Select(t => t.Substring(0, t.LastIndexOf('|'))));
-		Assert.Equal("X _ 7 / 9 - X _ X _ 8 1 6 / - - X _ X X 5", DuelScene.Row(s.Rounds[0]));
-		Assert.Equal("3 4 5 / X _ 2 6 - 9 X _ 4 / 7 2 X _ X _ 3", DuelScene.Row(s.Rounds[1]));
-		Assert.Equal("20 39 48 76 95 104 114 114 144 169", DuelScene.Row(s.Frames[0]));
-		Assert.Equal("7 27 45 53 62 82 99 108 128 141", DuelScene.Row(s.Frames[1]));
-		Assert.Equal(new[] { "164", "169" }, s.TotalsShown[0].TakeLast(2));
-		Assert.Equal(new[] { "138", "141" }, s.TotalsShown[1].TakeLast(2));
-		Assert.Equal(new[] { 169, 141, 10, 3 }, new[] { "LBoard_score", "AILBoard_score", "ScoreGetd1", "AIScoreGetd1" }.Select(k => PlayerPrefs.GetInt(k)));
+		Assert.Equal("X _ 7 / 9 - X _ X _ 8 1 6 / - - X _ X 5 3", DuelScene.Row(s.Rounds[0]));
+		Assert.Equal("3 4 5 / X _ 2 6 - 9 X _ 4 / 7 2 X _ X 6 2", DuelScene.Row(s.Rounds[1]));
+		Assert.Equal("20 39 48 76 95 104 114 114 139 157", DuelScene.Row(s.Frames[0]));
+		Assert.Equal("7 27 45 53 62 82 99 108 134 152", DuelScene.Row(s.Frames[1]));
+		Assert.Equal(new[] { "154", "157" }, s.TotalsShown[0].TakeLast(2));
+		Assert.Equal(new[] { "150", "152" }, s.TotalsShown[1].TakeLast(2));
+		Assert.Equal(new[] { 157, 152, 10, 3 }, new[] { "LBoard_score", "AILBoard_score", "ScoreGetd1", "AIScoreGetd1" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.Equal(new[] { "Player 1", "Player 2" }, s.Names.Select(t => t.text.Trim()));
 		Host.Step();
-		Assert.Equal(new[] { "169", "141" }, s.Scores.Take(2).Select(t => t.text));
+		Assert.Equal(new[] { "157", "152" }, s.Scores.Take(2).Select(t => t.text));
 		Assert.Equal("Player 1 Won", s.Result.text.Trim());
 	}
 

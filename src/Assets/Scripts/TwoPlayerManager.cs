@@ -355,9 +355,9 @@ public void OnPauseClick()
 /// </summary>
 	void PinInstantiateForEachTurn()
 	{
-		if(PlayerPrefs.GetInt("StrikeIndication" + 19) > 0 || PlayerPrefs.GetInt("AIStrikeIndication" + 19) > 0)
+		if(PlayerPrefs.GetInt((playerTurnIndex % 2 == 0 ? "AIStrikeIndication" : "StrikeIndication") + 19) > 0)
 				{RoundCount = RoundCount + 1;}
-		if(PlayerPrefs.GetInt("StrikeIndication" + 20) > 0 || PlayerPrefs.GetInt("AIStrikeIndication" + 20) > 0)
+		if(PlayerPrefs.GetInt((playerTurnIndex % 2 == 0 ? "AIStrikeIndication" : "StrikeIndication") + 20) > 0)
 				{RoundCount = RoundCount + 1;}
 
 		if(RoundCount % 2 == 0)
