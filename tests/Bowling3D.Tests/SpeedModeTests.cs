@@ -67,6 +67,21 @@ public class SpeedModeTests : GameTest
 	}
 
 	[Fact]
+	public void FiveLevelsWonInARowGiveSpeedyPins()
+	{
+		SpeedMode s = Level(1);
+		for (int level = 1; level <= 5; level++)
+		{
+			s.Ok();
+			for (int ball = 0; ball < level; ball++) { s.Roll(10); Host.Run(7f); } // the next roll after the rack's count is cleared, as a rolling ball would come
+			Assert.True(Host.RunUntil(() => s.Over != null, 2f));
+			Assert.Equal(level == 5 ? "1 Speedy Pins" : "0 ", PlayerPrefs.GetInt("Achievement13") + " " + s.Over.achievementText.text);
+			s.Over.OnNextClick();
+			Host.Run(0.6f);
+		}
+	}
+
+	[Fact]
 	public void TheClockTurnsRedInTheLastTenSecondsAndAtZeroEndsTheLevelWithGameOverAndRestartGivesTheLevelAgain()
 	{
 		SpeedMode s = Level(1);

@@ -27,8 +27,10 @@ public class Speed_GameOver : MonoBehaviour {
 		startobject = GameObject.Find("StartOverSpeedPlay");
 	}
 	void Awake(){
-		PlayerPrefs.SetInt("SpeedWins",0);
-		PlayerPrefs.SetInt("LastTarget",0);
+		if(PlayerPrefs.GetInt("nextlevel") == 0){
+			PlayerPrefs.SetInt("SpeedWins",0);
+			PlayerPrefs.SetInt("LastTarget",0);
+		}
 	}
 	void OnEnable(){
 		PlayerScoreAndCoin();
