@@ -50,7 +50,8 @@ public class _ScoreManager : MonoBehaviour {
 		PracticeManager = GameObject.Find ("Practice_Manager");
 		challengeManager = GameObject.Find ("Manager");
 
-		previousStrikes = PlayerPrefs.GetInt("TotalStrikes");
+		totalSpares = PlayerPrefs.GetInt ("TotalSpares");
+		totalStrikes = previousStrikes = PlayerPrefs.GetInt("TotalStrikes");
 		PlayerPrefs.SetInt("ConsecutiveStrikes", 0);
 	} 
 	void OnEnable()
@@ -111,6 +112,7 @@ public class _ScoreManager : MonoBehaviour {
 	}
 	void ScoreCounting()
 	{
+		strikeCounted = false;
 		for (int i = 0; i < RoundCount; i ++) {
 			if (RoundCount % 2 != 0 && ScoreGet > 9) {
 				RoundScore [i].text = "X";
@@ -406,9 +408,6 @@ public class _ScoreManager : MonoBehaviour {
 }	
 	void Achevememt()
 	{
-		totalSpares = PlayerPrefs.GetInt ("TotalSpares");
-		totalStrikes = PlayerPrefs.GetInt ("TotalStrikes");
-
 		spareCounted = false;
 		strikeCounted = false;
 
@@ -515,7 +514,7 @@ public class _ScoreManager : MonoBehaviour {
 				PlayerPrefs.SetInt("TurkeyRoom2", 1);
 			else if (room == 3 && PlayerPrefs.GetInt("TurkeyRoom3") < 1)
 				PlayerPrefs.SetInt("TurkeyRoom3", 1);
-			else if (PlayerPrefs.GetInt("TurkeyRoom1") < 1)
+			else if (room == 1 && PlayerPrefs.GetInt("TurkeyRoom1") < 1)
 				PlayerPrefs.SetInt("TurkeyRoom1", 1);
 
 			int count = 0;

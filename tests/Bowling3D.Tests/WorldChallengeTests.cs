@@ -87,7 +87,7 @@ public class WorldChallengeTests : GameTest
 	}
 
 	[Fact]
-	public void MatchShowsTheSortedRankingAfterEachFrameEndsWithTheWorldRankingAndPassing200ShowsMighty200()
+	public void MatchShowsTheSortedRankingAfterEachFrameEndsWithTheWorldRankingAndPassing200ShowsMighty200AndCountsTheStrikes()
 	{
 		Lane.NewPlayer();
 		Player();
@@ -112,7 +112,7 @@ public class WorldChallengeTests : GameTest
 		}
 		Assert.True(m.World.gameObject.activeSelf);
 		Assert.Equal("Mighty 200", m.Score.achievementText.text);
-		Assert.Equal(new[] { 1, 262 }, new[] { PlayerPrefs.GetInt("Achievement7"), PlayerPrefs.GetInt("PlayerWorldScored") });
+		Assert.Equal(new[] { 1, 262, 9 }, new[] { "Achievement7", "PlayerWorldScored", "TotalStrikes" }.Select(k => PlayerPrefs.GetInt(k)));
 	}
 
 	[Theory]
