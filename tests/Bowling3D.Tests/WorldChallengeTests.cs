@@ -181,7 +181,9 @@ public class WorldChallengeTests : GameTest
 	[Fact]
 	public void GameOverPaysScoreAndStrikesAndAWinnersNextOpensTheMapWithTheNextCity()
 	{
+		PlayerPrefs.SetInt("highscore", 200);
 		Game_Over g = GameOver(1, 3);
+		Assert.Equal(200, PlayerPrefs.GetInt("highscore"));
 		Assert.Equal(new[] { "150", "2", "760" }, new[] { g.Score.text, g.Strike.text, g.Coin.text });
 		Assert.Equal(1760, PlayerPrefs.GetInt("TotalCoinsGet"));
 		Assert.Equal(new[] { "YOU WON  ", "Congratulations! New city is now unlocked " }, new[] { g.YouWinText.text, g.ResultTitle.text });
@@ -191,6 +193,10 @@ public class WorldChallengeTests : GameTest
 		Assert.Equal(4, PlayerPrefs.GetInt("PlayerLevel"));
 		Assert.Null(Find("GameOverCanvas(Clone)"));
 		Assert.False(Find("WorldCanvas(Clone)").GetComponent<Worldselection>().LockedImage[2].activeSelf);
+
+		GameOver(1, 2, 4).OnClickNextLevel(); // a won replay of an earlier city
+		Host.Run(0.3f);
+		Assert.Equal(4, PlayerPrefs.GetInt("PlayerLevel"));
 	}
 
 	[Fact]

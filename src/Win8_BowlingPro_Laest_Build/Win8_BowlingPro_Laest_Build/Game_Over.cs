@@ -168,7 +168,7 @@ public class Game_Over : MonoBehaviour {
 		}
 		Score.text=string.Empty +TotalScore;
 		
-		if(Application.loadedLevelName=="GamePlay")
+		if(Application.loadedLevelName=="GamePlay" && TotalScore > PlayerPrefs.GetInt("highscore"))
 		{
 			PlayerPrefs.SetInt("highscore",TotalScore);
 		}
@@ -190,7 +190,8 @@ public class Game_Over : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (0.2f);
 		int currentTourney=PlayerPrefs.GetInt("CurrentTourney");
-		PlayerPrefs.SetInt("PlayerLevel",currentTourney + 1);
+		if(PlayerPrefs.GetInt("PlayerLevel") <= currentTourney)
+			PlayerPrefs.SetInt("PlayerLevel",currentTourney + 1);
 		NextButton.GetComponent<Image>().material=null;
 		Destroy(GameObject.Find("GameOverCanvas(Clone)"));
 		Instantiate (CitySelectionScreen);
