@@ -138,6 +138,11 @@ public class SpeedModeTests : GameTest
 		Host.Run(0.6f);
 		Assert.False(s.PausePanel.activeSelf);
 		Assert.True(s.Clock.time < paused);
+		s.Game.OnPauseClick();
+		Host.Run(0.3f);
+		s.PausePanel.GetComponent<PauseScript>().OnResumeClick();
+		Host.Run(1f);
+		Assert.Equal(1f, Time.timeScale);
 
 		s.Game.OnPauseClick();
 		Host.Run(1.1f);

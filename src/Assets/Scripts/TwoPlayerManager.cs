@@ -211,7 +211,7 @@ public void OnPauseClick()
 
 
 		yield return new WaitForSeconds(1.0f);
-			Time.timeScale=0;
+			if(pause.activeSelf) Time.timeScale=0;
 			
 	}
 	
