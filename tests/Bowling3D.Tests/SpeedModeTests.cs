@@ -82,6 +82,20 @@ public class SpeedModeTests : GameTest
 	}
 
 	[Fact]
+	public void EachGutterBallPlaysTheGutterSoundOnceAndGivesTheNextBall()
+	{
+		SpeedMode s = Level(1);
+		AudioClip gutter = s.Lane.Sound.GutterSound = new AudioClip("gutter");
+		s.Ok();
+		for (int ball = 1; ball <= 2; ball++)
+		{
+			s.Lane.GutterBall();
+			s.Lane.WaitForBall();
+			Assert.Equal(ball, s.Lane.Sound.audio.played.Count(c => c == gutter));
+		}
+	}
+
+	[Fact]
 	public void TheClockTurnsRedInTheLastTenSecondsAndAtZeroEndsTheLevelWithGameOverAndRestartGivesTheLevelAgain()
 	{
 		SpeedMode s = Level(1);

@@ -46,6 +46,7 @@ public class SpeedSliderActivity : MonoBehaviour {
 			bool isguterTouch = GameObject.Find("BowlingBall(Clone)").GetComponent<BallSwipe>().isGutterTouch;
 
 			if(isguterTouch == true && isplanEnter == false){
+				isplanEnter = true;
 				StartCoroutine(WaitForGutterMsg());
 				Destroy(GameObject.Find("BowlingBall(Clone)"),0.1f);
 				IsballTouchToPin = true;
@@ -72,6 +73,7 @@ public class SpeedSliderActivity : MonoBehaviour {
 		yield return new WaitForSeconds(2.2f);
 		Destroy(GameObject.Find("gutterCanvas(Clone)"));
 		isGuterin = false;
+		isplanEnter = false;
 
 	}
 	void OnTriggerEnter(Collider other){

@@ -31,6 +31,7 @@ public class P_SliderActivity : MonoBehaviour {
         if(GameObject.Find("BowlingBall(Clone)")!=null)
         Gutterisontouch = GameObject.Find("BowlingBall(Clone)").GetComponent<BallSwipe>().isGutterTouch;
         if (Gutterisontouch && !isplanEnter) {
+            isplanEnter = true;
             Destroy(GameObject.Find("BowlingBall(Clone)"), 0.1f);
             sound.GetComponent<SoundManager>().GutterClickSound();
             MainCam.GetComponent<SmoothFollowCSharp>().enabled = false;

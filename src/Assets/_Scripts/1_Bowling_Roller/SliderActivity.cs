@@ -36,6 +36,7 @@ public class SliderActivity : MonoBehaviour {
 
 						bool isGutter = GameObject.Find ("BowlingBall(Clone)").GetComponent<BallSwipe> ().isGutterTouch;
 			if (isGutter && !isplanEnter) {
+				isplanEnter = true;
 
 				SoundManager.GetComponent<SoundManager> ().GutterClickSound ();
 					
@@ -76,6 +77,7 @@ public class SliderActivity : MonoBehaviour {
 	IEnumerator WaitFor2_playerSPanle () {
 		yield return new WaitForSeconds (1.5f);
 		ScoreBPanel_For_2Player.SetActive (true);
+		isplanEnter = false;
 	}
 
 	IEnumerator WaitForScoreOnGutter () {
