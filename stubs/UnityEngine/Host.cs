@@ -24,6 +24,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
 		internal static string pendingLevel;
+		static float fixedDue;
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		/// <summary>A fresh start: no objects, no saved values, time 0.</summary>
@@ -35,6 +36,7 @@ namespace UnityEngine
 			destroys.Clear();
 			pendingAwake.Clear();
 			pendingLevel = null;
+			fixedDue = 0f;
 			PlayerPrefs.DeleteAll();
 			Time.Reset();
 			Input.Reset();
@@ -181,7 +183,7 @@ namespace UnityEngine
 
 		// The frame loop
 
-		/// <summary>One frame: Awake/OnEnable of new scene objects, Start, FixedUpdate, Update, coroutines, LateUpdate, destroys, level load.</summary>
+		/// <summary>One frame: Awake/OnEnable of new scene objects, Start, FixedUpdate (once per fixedDeltaTime of scaled time), Update, coroutines, LateUpdate, destroys, level load.</summary>
 		public static void Step()
 		{
 			WWW.WaitPending();
@@ -190,7 +192,8 @@ namespace UnityEngine
 			List<MonoBehaviour> live = LiveBehaviours();
 			foreach (MonoBehaviour mb in live)
 				if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }
-			if (Time.timeScale > 0f) foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate");
+			for (fixedDue += Time.deltaTime; fixedDue >= Time.fixedDeltaTime; fixedDue -= Time.fixedDeltaTime)
+				foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate");
 			if (Time.timeScale > 0f) Rigidbody.Integrate();
 			foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "Update");
 			foreach (Coroutine c in coroutines.ToArray())
