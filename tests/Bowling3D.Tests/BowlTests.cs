@@ -38,7 +38,11 @@ public class BowlTests : GameTest
 		Assert.True(ball.transform.position.x > x + 0.05f);
 		Assert.Equal(ball.transform.position.x, lane.Shadow.transform.position.x);
 
+		Time.fixedDeltaTime = 0.04f; // physics at half the frame rate: the release comes in a frame with no physics step
+		Host.Step();
 		Lane.Throw();
+		Time.fixedDeltaTime = 0.02f;
+		Host.Step();
 		Rigidbody body = ball.GetComponent<Rigidbody>();
 		Assert.True(body.useGravity);
 		Assert.Equal((5 * 450 + 3500) / 8f * Time.fixedDeltaTime, body.velocity.z, 3);

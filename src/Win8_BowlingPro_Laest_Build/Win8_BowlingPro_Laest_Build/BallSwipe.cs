@@ -36,6 +36,8 @@ public class BallSwipe : MonoBehaviour {
 	private bool isenter;
 
 	private bool rotaton;
+	private bool isMouseUp;
+	private ArrayList touches = new ArrayList();
 	void Start () {
 
 	}
@@ -62,8 +64,10 @@ public class BallSwipe : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-			
-
+		if (Time.timeScale > 0 && Input.GetMouseButtonUp (0))
+			isMouseUp = true;
+		if (Time.timeScale > 0 && Input.touchCount > 0)
+			touches.Add (Input.GetTouch (0));
 	}
 
 	
@@ -146,7 +150,7 @@ public class BallSwipe : MonoBehaviour {
 					
 				} //For Drage or swipe the Ball and pos
 				
-				if (Input.GetMouseButtonUp (0) && Time.timeScale>0 && !rotaton) {
+				if (isMouseUp && Time.timeScale>0 && !rotaton) {
 
 					GameObject.Find ("SoundManager").GetComponent<SoundManager> ().BallThrowSoundOne ();
 					rigidbody.useGravity=true; // get gravity power
@@ -169,9 +173,9 @@ public class BallSwipe : MonoBehaviour {
 
 			}
 		
-			if(Application.platform==RuntimePlatform.Android && Input.touchCount>0)   //This is  for Mobile enviroment Habit
+			if(Application.platform==RuntimePlatform.Android)   //This is  for Mobile enviroment Habit
+			foreach(Touch touch in touches)
 			{
-				Touch touch = Input.GetTouch(0);
 				
 				if(touch.phase==TouchPhase.Began) // Hold the touch on Ball 
 				{
@@ -230,6 +234,8 @@ public class BallSwipe : MonoBehaviour {
 			}
 			
 		}
+		isMouseUp = false;
+		touches.Clear ();
 		BallJoyStcik (); //Called For Ball Rotation from Mobile Joystick
 
 	}
