@@ -80,7 +80,7 @@ public class AIChallenge_TurnMessage : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Input.GetMouseButtonDown(0))
+		if(Input.GetMouseButtonDown(0) && TapToContinue.activeSelf)
 		{
 			Destroy(GameObject.Find("_TouchManagerUgui(Clone)"));
 			MainCam.transform.position = new Vector3(-60.76f,0.96f,-6.96f);

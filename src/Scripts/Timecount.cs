@@ -36,6 +36,7 @@ public class Timecount : MonoBehaviour
 void OnEnable()
     {
         isover = true;
+        isBlinking = false;
         timerLabel.color = Color.white;
 
         if (PlayerPrefs.GetInt("targetcount") > 0 && PlayerPrefs.GetInt("targetcount") < 51)
@@ -84,9 +85,9 @@ void OnEnable()
 
         if ( hours <= 0&& minutes <= 0 && seconds <= 10)
         {
-            timerLabel.color = Color.red;
 			if (!isBlinking)
 			{
+				timerLabel.color = Color.red;
 				isBlinking = true;
 				StartCoroutine(BlinkText());
 			}

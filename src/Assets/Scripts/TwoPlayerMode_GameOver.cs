@@ -71,13 +71,13 @@ public class TwoPlayerMode_GameOver : MonoBehaviour {
     {
 		SoundManager.GetComponent<SoundManager>().buttonClick();
         QuiBtn.animation.Play("btnClikAnim");
-        RestartBtn.GetComponent<Image>().material = BtnHigh;
+        QuiBtn.GetComponent<Image>().material = BtnHigh;
         StartCoroutine(WaitForQuit());
     }
         IEnumerator WaitForQuit()
     {
         yield return new WaitForSeconds(0.3f);
-        RestartBtn.GetComponent<Image>().material = null;
+        QuiBtn.GetComponent<Image>().material = null;
         int index = Random.Range(0,3);
         Ads[index].SendMessage("ShowInter");
         Application.LoadLevel("Menu_Scene");
