@@ -44,6 +44,24 @@ public class ProfileTests : GameTest
 	}
 
 	[Fact]
+	public void CreateProfileAfterAnHourOfPlayRegistersThePlayer()
+	{
+		CreateProfile create = StartAtProfileCreation();
+		Time.frameTime = 3600f;
+		Host.Step();
+		Time.frameTime = 0.02f;
+		create.EditText.text = "ace";
+		Host.Step();
+		create.DoneBtn();
+		Host.Run(0.3f);
+		create.OnNextClick();
+		Host.Run(0.3f);
+
+		Assert.Equal(1, PlayerPrefs.GetInt("Registered"));
+		Assert.Equal("ACE 0 1", ScoreBoard.Player(PlayerPrefs.GetString("ID")));
+	}
+
+	[Fact]
 	public void CreateProfileOfflineGoesOnToTheMainMenuWithoutRegistering()
 	{
 		Application.internetReachability = NetworkReachability.NotReachable;

@@ -101,7 +101,7 @@ public class CreateProfile : MonoBehaviour
 		string deviceUniqueIdentifier =  
 			string.Format("{0:X}", Name.Substring(0,2)) 	+           // Add the start of the player name to the string.
 			string.Format("{0:X}", System.Convert.ToInt32(timestamp))+           // Add the time stamp to the string.
-				string.Format("{0:X}", System.Convert.ToInt32(Time.time * 1000000)) + // Convert Unity time to int and add it to the string.
+				string.Format("{0:X}", System.Convert.ToInt64(Time.time * 1000000)) + // Convert Unity time to long and add it to the string.
 				string.Format("{0:X}", random.Next(1000000000));                      // Add a random number to the string.
 		
 		PlayerPrefs.SetString("ID",deviceUniqueIdentifier);
