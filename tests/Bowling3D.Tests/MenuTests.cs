@@ -239,6 +239,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("Achievement5", 1);
 		PlayerPrefs.SetInt("Col_Coin5", 1);
 		AchivmentScript achievements = Open<AchivmentScript>(MenuScenes.AchievementsPrefab(Build.Prefab("ProfileCanvas")));
+		achievements.room = Build.Obj("AchievementRoom");
 		Assert.True(achievements.rewardBtn[2].activeSelf);
 		Assert.True(achievements.collectedtxt[4].gameObject.activeSelf);
 		Assert.False(achievements.rewardBtn[4].activeSelf);
@@ -252,8 +253,9 @@ public class MenuTests : GameTest
 		Assert.False(achievements.rewardBtn[2].activeSelf);
 
 		achievements.backClick();
-		Host.Run(0.4f);
+		Host.Run(0.5f);
 		Assert.NotNull(Find("ProfileCanvas(Clone)"));
 		Assert.Null(Find("AchievementCanvas(Clone)"));
+		Assert.False(achievements.room.activeSelf);
 	}
 }

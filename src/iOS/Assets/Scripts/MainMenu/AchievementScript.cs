@@ -46,7 +46,7 @@ public class AchivmentScript : MonoBehaviour {
         yield return new WaitForSeconds(.3f);
         StartCoroutine(waitA());
         GameObject profilepref = Instantiate(profilecanvas) as GameObject;
-        Destroy(gameObject);
+        Destroy(gameObject, .2f);
     }
     IEnumerator waitA()
     {
