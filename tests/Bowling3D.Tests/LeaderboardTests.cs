@@ -57,6 +57,11 @@ public class LeaderboardTests : GameTest
 		Host.Run(0.1f);
 		Assert.Empty(ProfileScene.Rows(lb.NATIONAL_ROOT));
 		Assert.True(lb.NoData.activeSelf);
+		ScoreBoard.Add("P404", 404, "48");
+		lb.SelectedCountry(48);
+		Host.Run(0.1f);
+		Assert.Equal(new[] { "1 P404 404 1" }, ProfileScene.Rows(lb.NATIONAL_ROOT));
+		Assert.False(lb.NoData.activeSelf);
 
 		lb.onInternational();
 		Assert.Equal(new[] { "1 44 6 " + (6 * above + 3900), "2 45 4 " + (4 * above + 600) },

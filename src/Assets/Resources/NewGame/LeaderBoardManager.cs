@@ -693,7 +693,7 @@ public class LeaderBoardManager : MonoBehaviour {
 
         string response = www.text;
 
-        if (response.Contains("404"))
+        if (response.Trim() == "404")
         {
             if (isNational)
                 NoData.SetActive(true);
