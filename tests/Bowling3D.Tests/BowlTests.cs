@@ -72,6 +72,15 @@ public class BowlTests : GameTest
 	}
 
 	[Fact]
+	public void APlayerWhoHasChosenNoRoomYetBowlsInTheFirstRoom()
+	{
+		Application.loadedLevelName = "Practice";
+		new Lane();
+		Host.Step();
+		Assert.NotNull(GameObject.Find("Rooms/Room01(Clone)"));
+	}
+
+	[Fact]
 	public void AGutterWithItsIndicationShowsTheMessageAndThenTheScorePanel()
 	{
 		Lane lane = new Lane();

@@ -56,6 +56,7 @@ public class PinBallRoom : MonoBehaviour {
 		switch (noRoom)
 		{
 			
+		case 0:
 		case 1:
 			GameObject roomObject1 =Instantiate (room1) as GameObject;
 			roomObject1.transform.parent= parentRoom.transform ;
