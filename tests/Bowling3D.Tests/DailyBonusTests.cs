@@ -69,6 +69,18 @@ public class DailyBonusTests : GameTest
 	}
 
 	[Fact]
+	public void AfterTheFifthDayTheFifthDaysBonusIsPaidAndTheDaysStartAgain()
+	{
+		MenuScenes.Load();
+		LastCollected(2, 5, 3600);
+		DailyOptionMenu daily = OpenBonus(Menu());
+		Assert.Equal("500 COINS", daily.coinsdisplay.text);
+		daily.OnCollectClick();
+		Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoinsGet"));
+		Assert.Equal(1, PlayerPrefs.GetInt("daysss"));
+	}
+
+	[Fact]
 	public void MoreThanADayAfterTheLastBonusTheDaysStartAgain()
 	{
 		MenuScenes.Load();

@@ -141,7 +141,7 @@ public class DailyOptionMenu : MonoBehaviour {
 		timermsg.SetActive(true);
 		collectBtn.interactable=false;
 		PlayerPrefs.SetInt("click",0);
-		daycounts++;
+		daycounts=daycounts%5+1;
 		for(int i=0;i<5;i++){
 			if(i==daycounts-1){
 				coinsImage[i].color=Color.white;
