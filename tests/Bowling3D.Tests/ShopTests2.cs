@@ -130,6 +130,12 @@ public class ShopTests2 : GameTest
 		Assert.Equal("UNLOCKED ", Shown("Status2"));
 		Assert.Null(Find("Buy2"));
 		Assert.NotNull(Find("Next"));
+		Time.frameTime = 0.04f;
+		Host.Step();
+		Time.frameTime = 0.02f;
+		rooms.OnNextArrowClick();
+		Host.Step();
+		Assert.Equal(3, PlayerPrefs.GetInt("UnlockRoomNo"));
 	}
 
 	[Fact]

@@ -296,7 +296,7 @@ public class Room_Selection : MonoBehaviour
 			RightArrow.SetActive(false);
 			ArrowClickCount=3;
 		}
-		sc.content.transform.Translate(Vector3.left*Time.deltaTime*110000f);
+		sc.content.transform.Translate(Vector3.left*2200f);
 }
 
 	public void OnPreviousClick()
@@ -309,6 +309,6 @@ public class Room_Selection : MonoBehaviour
 			LeftArrow.SetActive(false);
 			RightArrow.SetActive(true);
 		}
-		sc.content.transform.Translate(Vector3.  right*Time.deltaTime*110000f);
+		sc.content.transform.Translate(Vector3.  right*2200f);
 }
 }
