@@ -413,6 +413,7 @@ public class LeaderBoardManager : MonoBehaviour {
 
             int id = int.Parse(uid);
             
+            if (uniqueId == PlayerPrefs.GetString("ID"))
                 PlayerPrefs.SetInt("RANK", erank);
            
             

@@ -111,6 +111,7 @@ public class ProfileScript : MonoBehaviour
 					string prank = string.Format("{0}", user["rank"]);
 					int erank = int.Parse(prank);
 					Rank.text = " "+erank;
+					Caption = "My Rank is "+ Rank.text +", Is there anyone to beat it?";
 					PlayerPrefs.SetInt("PLRank",erank);
 				}
 			}

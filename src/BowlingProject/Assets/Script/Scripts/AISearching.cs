@@ -138,6 +138,7 @@ public class AISearching : MonoBehaviour {
 		SkillsText.enabled = false;
 		Searchbtn.animation.Play("btnClikAnim");
 		SearchAgainImg.material = btnHighLt;
+		Searchbtn.interactable = false;
 
 		StartCoroutine(waitSearchAgain());
 		PlayerPrefs.SetInt("TotalCoinsGet", coins - 50);
