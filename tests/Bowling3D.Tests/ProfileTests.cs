@@ -15,6 +15,9 @@ public class ProfileTests : GameTest
 	public void CreateProfileTakesANameOfThreeLettersAFlagAndRegistersThePlayer()
 	{
 		CreateProfile create = StartAtProfileCreation();
+		Time.frameTime = 3600f; // an hour of play: the ID's Unity time passes the int range
+		Host.Step();
+		Time.frameTime = 0.02f;
 		Button done = Find("DoneButton").GetComponent<Button>();
 		create.EditText.text = "ac";
 		Host.Step();
@@ -41,24 +44,6 @@ public class ProfileTests : GameTest
 		Assert.Equal("ACE 0 2", ScoreBoard.Player(PlayerPrefs.GetString("ID")));
 		Assert.NotNull(Find("MainMenuCanvas(Clone)"));
 		Assert.Null(Find("ProfileCreateCanvas(Clone)"));
-	}
-
-	[Fact]
-	public void CreateProfileAfterAnHourOfPlayRegistersThePlayer()
-	{
-		CreateProfile create = StartAtProfileCreation();
-		Time.frameTime = 3600f;
-		Host.Step();
-		Time.frameTime = 0.02f;
-		create.EditText.text = "ace";
-		Host.Step();
-		create.DoneBtn();
-		Host.Run(0.3f);
-		create.OnNextClick();
-		Host.Run(0.3f);
-
-		Assert.Equal(1, PlayerPrefs.GetInt("Registered"));
-		Assert.Equal("ACE 0 1", ScoreBoard.Player(PlayerPrefs.GetString("ID")));
 	}
 
 	[Fact]
