@@ -413,13 +413,11 @@ public class LeaderBoardManager : MonoBehaviour {
 
             int id = int.Parse(uid);
             
-            if (uniqueId == PlayerPrefs.GetString("ID"))
-                PlayerPrefs.SetInt("RANK", erank);
            
             
             if (uniqueId == PlayerPrefs.GetString("ID"))
             {
-                
+                PlayerPrefs.SetInt("RANK", erank);
                 go.transform.GetChild(0).GetComponent<Text>().color = Color.yellow;
                 go.transform.GetChild(1).GetComponent<Text>().color = Color.yellow;
                 go.transform.GetChild(2).GetComponent<Text>().color = Color.yellow;
