@@ -153,7 +153,7 @@ public class SpeedModeTests : GameTest
 		Assert.False(s.PausePanel.activeSelf);
 		Assert.True(s.Clock.time < paused);
 		s.Game.OnPauseClick();
-		Host.Run(0.3f);
+		Host.Run(0.7f);
 		s.PausePanel.GetComponent<PauseScript>().OnResumeClick();
 		Host.Run(1f);
 		Assert.Equal(1f, Time.timeScale);

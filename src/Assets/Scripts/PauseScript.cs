@@ -5,6 +5,7 @@ public class PauseScript : MonoBehaviour
 {
 	public Material BtnHigh;
 	public GameObject SoundManager, ResumeBtn, restartBtn, QuitBtn;
+	public bool isClosing;
 
 	void Start () 
 	{}
@@ -12,11 +13,15 @@ public class PauseScript : MonoBehaviour
 
 	void Update () 
 	{}
+
+	void OnEnable ()
+	{ isClosing = false; }
 	
 	public void OnResumeClick()
 	{
 
 		Time.timeScale = 1f;
+		isClosing = true;
 
 		SoundManager.GetComponent<SoundManager>().buttonClick();
 		ResumeBtn.animation.Play ("btnClikAnim");
@@ -35,6 +40,7 @@ public class PauseScript : MonoBehaviour
 	public void OnRestartClick()
 	{
 		Time.timeScale = 1f;
+		isClosing = true;
 
 
 		SoundManager.GetComponent<SoundManager>().buttonClick();
@@ -61,6 +67,7 @@ public class PauseScript : MonoBehaviour
 	public void OnQuitClick()
 	{
 		Time.timeScale = 1f;
+		isClosing = true;
 
 
 		PlayerPrefs.SetInt("IsPaused",1);

@@ -29,6 +29,7 @@ public class SpeedModePausehandle : MonoBehaviour {
     public void OnRestartClick()
     {
         Time.timeScale = 1f;
+        GetComponent<PauseScript>().isClosing = true;
         soundManager.GetComponent<SoundManager>().buttonClick();
         Restart.animation.Play("btnClikAnim");
         Restart.GetComponent<Image>().material=BtnHigh;
