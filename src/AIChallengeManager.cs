@@ -237,7 +237,7 @@ public class AIChallengeManager : MonoBehaviour {
 		pause.SetActive(true);
 		PauseBtn.GetComponent<Image>().material = null;
 		yield return new WaitForSeconds(1);
-		if(pause.activeSelf && !pause.GetComponent<PauseScript>().isClosing) Time.timeScale=0;
+		if(!pause.GetComponent<PauseScript>().isClosing) Time.timeScale=0;
 	}
 
 	public void BallChange()

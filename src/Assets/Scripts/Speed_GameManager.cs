@@ -121,7 +121,7 @@ public class Speed_GameManager : MonoBehaviour {
 		pause.SetActive(true);
 		PausedButton.GetComponent<Image>().material = null;
 		yield return new WaitForSeconds(0.8f);
-		if(pause.activeSelf && !pause.GetComponent<PauseScript>().isClosing) Time.timeScale = 0;
+		if(!pause.GetComponent<PauseScript>().isClosing) Time.timeScale = 0;
 	}
 	void ResetPrefValue(){
 		for(int i= 0;i<21 ;i++){

@@ -211,7 +211,7 @@ public void OnPauseClick()
 
 
 		yield return new WaitForSeconds(1.0f);
-			if(pause.activeSelf && !pause.GetComponent<PauseScript>().isClosing) Time.timeScale=0;
+			if(!pause.GetComponent<PauseScript>().isClosing) Time.timeScale=0;
 			
 	}
 	

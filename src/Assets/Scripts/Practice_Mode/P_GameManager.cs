@@ -142,7 +142,7 @@ public class P_GameManager : MonoBehaviour {
         pause.SetActive(true);
         pausebtn.GetComponent<Image>().material = null;
         yield return new WaitForSeconds(1f);
-        if (pause.activeSelf && !pause.GetComponent<PauseScript>().isClosing) Time.timeScale = 0f;
+        if (!pause.GetComponent<PauseScript>().isClosing) Time.timeScale = 0f;
     }
 
     void Reset()

@@ -129,7 +129,7 @@ public class _GameManager : MonoBehaviour {
 							pause.SetActive (true);
 										pauseButton.GetComponent<Image> ().material = null;
 										yield return new WaitForSeconds (1f);
-										if (pause.activeSelf && !pause.GetComponent<PauseScript>().isClosing) Time.timeScale = 0f;
+										if (!pause.GetComponent<PauseScript>().isClosing) Time.timeScale = 0f;
 						}
 
 				void Reset () {
