@@ -74,7 +74,7 @@ public class ShopBallPowerScript : MonoBehaviour
 		UnityEngine.Object.Destroy (GameObject.Find ("ShopBallPowerCanvas(Clone)"));	
 	}
 	
-	IEnumerator abc (int count)
+	IEnumerator WaitForBuyMessage (int count)
 	{		
 		yield return new WaitForSeconds(0.5f);
 		messageForpower (count);
@@ -85,7 +85,7 @@ public class ShopBallPowerScript : MonoBehaviour
 	
 	}	
 
-	IEnumerator mno (int count)
+	IEnumerator WaitForSelect (int count)
 	{		
 		yield return new WaitForSeconds(0.5f);
 		whitebackground(count);
@@ -107,13 +107,13 @@ public class ShopBallPowerScript : MonoBehaviour
             {
                 powerball60.GetComponent<Image>().material = btnHighLt;
                 powerball60.animation.Play ("shopanimation");
-                StartCoroutine(mno(count));                    
+                StartCoroutine(WaitForSelect(count));                    
             }
             else
             {
                 powerball60.GetComponent<Image>().material = btnHighLt;
                 powerball60.animation.Play ("shopanimation");
-                StartCoroutine(mno(count));
+                StartCoroutine(WaitForSelect(count));
                 PlayerPrefs.SetInt("UnlockPower", 1);
             }
 			break;
@@ -122,12 +122,12 @@ public class ShopBallPowerScript : MonoBehaviour
 				if (PlayerPrefs.GetInt ("click2Power") == 0) {
 						powerball80.GetComponent<Image> ().material = btnHighLt;
 						powerball80.animation.Play ("shopanimation");						
-						StartCoroutine (abc (count));
+						StartCoroutine (WaitForBuyMessage (count));
 						PlayerPrefs.SetInt ("ClickCountPower" + count, 1);					
 				} else {
                     powerball80.GetComponent<Image>().material = btnHighLt;
                     powerball80.animation.Play ("shopanimation");
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockPower", 2);
 				}
 			break;
@@ -136,12 +136,12 @@ public class ShopBallPowerScript : MonoBehaviour
 				if (PlayerPrefs.GetInt ("click3Power") == 0) {
 						powerball100.GetComponent<Image> ().material = btnHighLt;
 						powerball100.animation.Play ("shopanimation");						
-						StartCoroutine (abc (count));
+						StartCoroutine (WaitForBuyMessage (count));
 					PlayerPrefs.SetInt ("ClickCountPower" + count, 1);
 				} else {
                     powerball100.GetComponent<Image>().material = btnHighLt;
                     powerball100.animation.Play ("shopanimation");
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockPower", 3);
 				}						
 			break;

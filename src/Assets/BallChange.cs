@@ -42,7 +42,7 @@ public class BallChange : MonoBehaviour {
 
 	}
 
-	IEnumerator abc(int count)
+	IEnumerator WaitForBuyMessage(int count)
 	{
 		yield return new WaitForSeconds(0.5f);	
 		messageForball(count);
@@ -51,7 +51,7 @@ public class BallChange : MonoBehaviour {
 			ballBtn[i].GetComponent<Image>().material = null;
 		}
 	}
-	IEnumerator mno(int count)
+	IEnumerator WaitForSelect(int count)
 	{
 		yield return new WaitForSeconds(0.5f);	
 		whitebackground(count);
@@ -70,14 +70,14 @@ public class BallChange : MonoBehaviour {
 			{
 				ballBtn [0].GetComponent<Image>().material = btnHighLt;
 				ballBtn [0].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				
 			}
 			else
 			{
 				ballBtn [0].GetComponent<Image>().material = btnHighLt;
 				ballBtn [0].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt ("UnlockBall", 1);
 
 				GameObject.Find("BowlingBall(Clone)").rigidbody.mass = 12;
@@ -88,13 +88,13 @@ public class BallChange : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("click2Ball") == 0) {
 				ballBtn [1].GetComponent<Image>().material = btnHighLt;
 				ballBtn [1].animation.Play ("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			
 			} else {
 				ballBtn [1].GetComponent<Image>().material = btnHighLt;
 				ballBtn [1].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt ("UnlockBall", 2);
 				GameObject.Find("BowlingBall(Clone)").rigidbody.mass = 6;
 				GameObject.Find("BowlingBall(Clone)").renderer.material.mainTexture = ballTexture[1];
@@ -104,13 +104,13 @@ public class BallChange : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("click3Ball") == 0) {
 				ballBtn [2].GetComponent<Image>().material = btnHighLt;
 				ballBtn [2].animation.Play ("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			} else {
 				ballBtn [2].GetComponent<Image>().material = btnHighLt;
 				ballBtn [2].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt ("UnlockBall", 3);
 				GameObject.Find("BowlingBall(Clone)").rigidbody.mass = 8;
 				GameObject.Find("BowlingBall(Clone)").renderer.material.mainTexture = ballTexture[2];
@@ -120,12 +120,12 @@ public class BallChange : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("click4Ball") == 0) {
 				ballBtn [3].GetComponent<Image>().material = btnHighLt;
 				ballBtn [3].animation.Play ("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			} else {
 				ballBtn [3].GetComponent<Image>().material = btnHighLt;
 				ballBtn [3].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt ("UnlockBall", 4);
 				GameObject.Find("BowlingBall(Clone)").rigidbody.mass = 10;
 				GameObject.Find("BowlingBall(Clone)").renderer.material.mainTexture = ballTexture[3];
@@ -135,13 +135,13 @@ public class BallChange : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("click5Ball") == 0) {
 				ballBtn [4].GetComponent<Image>().material = btnHighLt;
 				ballBtn [4].animation.Play ("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			
 			} else {
 				ballBtn [4].GetComponent<Image>().material = btnHighLt;
 				ballBtn [4].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt ("UnlockBall", 5);
 				GameObject.Find("BowlingBall(Clone)").rigidbody.mass = 14;
 				GameObject.Find("BowlingBall(Clone)").renderer.material.mainTexture = ballTexture[4];
@@ -151,12 +151,12 @@ public class BallChange : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("click6Ball") == 0) {
 				ballBtn [5].GetComponent<Image>().material = btnHighLt;
 				ballBtn [5].animation.Play ("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			} else {
 				ballBtn [5].GetComponent<Image>().material = btnHighLt;
 				ballBtn [5].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt ("UnlockBall", 6);
 				GameObject.Find("BowlingBall(Clone)").rigidbody.mass = 15;
 				GameObject.Find("BowlingBall(Clone)").renderer.material.mainTexture = ballTexture[5];
@@ -166,12 +166,12 @@ public class BallChange : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("click7Ball") == 0) {
 				ballBtn [6].GetComponent<Image>().material = btnHighLt;
 				ballBtn [6].animation.Play ("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			} else {
 				ballBtn [6].GetComponent<Image>().material = btnHighLt;
 				ballBtn [6].animation.Play ("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt ("UnlockBall", 7);
 				GameObject.Find("BowlingBall(Clone)").rigidbody.mass = 16;
 				GameObject.Find("BowlingBall(Clone)").renderer.material.mainTexture = ballTexture[6];

@@ -55,7 +55,7 @@ public class ShopRoomScript : MonoBehaviour {
        Destroy(GameObject.Find("ShopRoomCanvas(Clone)"));
     }
 
-    IEnumerator abc(int count)
+    IEnumerator WaitForBuyMessage(int count)
     {
             yield return new WaitForSeconds(0.5f);
             messageForroom(count);
@@ -65,7 +65,7 @@ public class ShopRoomScript : MonoBehaviour {
                 room[i].GetComponent<Image>().material = null;
             }
     }
-    IEnumerator mno(int count)
+    IEnumerator WaitForSelect(int count)
     {
             yield return new WaitForSeconds(0.5f);
             whitebackground(count);
@@ -83,7 +83,7 @@ public class ShopRoomScript : MonoBehaviour {
             case 1:
                 room[0].GetComponent<Image>().material = btnHighLt;
                 room[0].animation.Play("shopanimation");
-                StartCoroutine(mno(count));
+                StartCoroutine(WaitForSelect(count));
                        if (PlayerPrefs.GetInt("UnlockRoom") != 1)
                            PlayerPrefs.SetInt("UnlockRoom", 1);
                 
@@ -94,12 +94,12 @@ public class ShopRoomScript : MonoBehaviour {
                 room[1].animation.Play("shopanimation");
                 if (PlayerPrefs.GetInt("click2Room") == 0)
                 {
-                    StartCoroutine(abc(count));
+                    StartCoroutine(WaitForBuyMessage(count));
                     PlayerPrefs.SetInt("ClickCountRoom" + count, 1);
                 }
                 else
                 {
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockRoom", 2);
                 }
                 break;
@@ -109,13 +109,13 @@ public class ShopRoomScript : MonoBehaviour {
                 room[2].animation.Play("shopanimation");
                 if (PlayerPrefs.GetInt("click3Room") == 0)
                 {
-                    StartCoroutine(abc(count));
+                    StartCoroutine(WaitForBuyMessage(count));
                      PlayerPrefs.SetInt("ClickCountRoom" + count, 1);
                 }
                 
                 else
                 {
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockRoom", 3);
                 }
                break;
@@ -124,12 +124,12 @@ public class ShopRoomScript : MonoBehaviour {
                 room[3].animation.Play("shopanimation");
                 if (PlayerPrefs.GetInt("click4Room") == 0)
                 {
-                    StartCoroutine(abc(count));
+                    StartCoroutine(WaitForBuyMessage(count));
                      PlayerPrefs.SetInt("ClickCountRoom" + count, 1);
                 }
                 else
                 {
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockRoom", 4);
                 }
                break;

@@ -56,7 +56,7 @@ public class ShoptrailsballScript : MonoBehaviour {
         Destroy(GameObject.Find("ShopBallTrailsCanvas(Clone)"));
     }
 
-    IEnumerator abc(int count)
+    IEnumerator WaitForBuyMessage(int count)
     {
             yield return new WaitForSeconds(0.5f);
             messageFortrail(count);
@@ -68,7 +68,7 @@ public class ShoptrailsballScript : MonoBehaviour {
             }
         
     }
-   IEnumerator mno(int count)
+   IEnumerator WaitForSelect(int count)
    {
             yield return new WaitForSeconds(0.5f);
             whitebackground(count);
@@ -90,13 +90,13 @@ public class ShoptrailsballScript : MonoBehaviour {
                 {
                     trailButton[0].GetComponent<Image>().material = btnHighLt;
                     trailButton[0].animation.Play("shopanimation");
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                 }
                 else
                 {
                     trailButton[0].GetComponent<Image>().material = btnHighLt;
                     trailButton[0].animation.Play("shopanimation");
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockTrail", 1);
                 }
                 break;
@@ -106,7 +106,7 @@ public class ShoptrailsballScript : MonoBehaviour {
                 {
                     trailButton[1].GetComponent<Image>().material = btnHighLt;
                     trailButton[1].animation.Play("shopanimation");
-                    StartCoroutine(abc(count));
+                    StartCoroutine(WaitForBuyMessage(count));
                     PlayerPrefs.SetInt("ClickCountTrail" + count, 1);
                     
 
@@ -116,7 +116,7 @@ public class ShoptrailsballScript : MonoBehaviour {
                 {
                     trailButton[1].GetComponent<Image>().material = btnHighLt;
                     trailButton[1].animation.Play("shopanimation");
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockTrail", 2);
 
                 }
@@ -127,7 +127,7 @@ public class ShoptrailsballScript : MonoBehaviour {
                 {
                     trailButton[2].GetComponent<Image>().material = btnHighLt;
                     trailButton[2].animation.Play("shopanimation");
-                    StartCoroutine(abc(count));
+                    StartCoroutine(WaitForBuyMessage(count));
                     PlayerPrefs.SetInt("ClickCountTrail" + count, 1);
                     
 
@@ -137,7 +137,7 @@ public class ShoptrailsballScript : MonoBehaviour {
                 {
                     trailButton[2].GetComponent<Image>().material = btnHighLt;
                     trailButton[2].animation.Play("shopanimation");
-                    StartCoroutine(mno(count));
+                    StartCoroutine(WaitForSelect(count));
                     PlayerPrefs.SetInt("UnlockTrail", 3);
 
                 }

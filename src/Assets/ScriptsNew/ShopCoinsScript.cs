@@ -59,7 +59,7 @@ public class ShopCoinsScript : MonoBehaviour
         Destroy(GameObject.Find("ShopCoinsCanvas(Clone)"));
     }
 
-    IEnumerator abc(int count)
+    IEnumerator WaitForBuyMessage(int count)
     {
         yield return new WaitForSeconds(0.5f);
         if (Application.internetReachability != NetworkReachability.NotReachable)
@@ -88,7 +88,7 @@ public class ShopCoinsScript : MonoBehaviour
                 buyIndex = 4;
                 Coins100.GetComponent<Image>().material = btnHighLt;
                 Coins100.animation.Play("shopanimation");
-                StartCoroutine(abc(count));
+                StartCoroutine(WaitForBuyMessage(count));
             }
         }
         else if (count == 2)
@@ -98,7 +98,7 @@ public class ShopCoinsScript : MonoBehaviour
                 buyIndex = 0;
                 Coins5000.GetComponent<Image>().material = btnHighLt;
                 Coins5000.animation.Play("shopanimation");
-                StartCoroutine(abc(count));
+                StartCoroutine(WaitForBuyMessage(count));
             }
         }
         else if (count == 3)
@@ -108,7 +108,7 @@ public class ShopCoinsScript : MonoBehaviour
                 buyIndex = 1;
                 Coins25000.GetComponent<Image>().material = btnHighLt;
                 Coins25000.animation.Play("shopanimation");
-                StartCoroutine(abc(count));
+                StartCoroutine(WaitForBuyMessage(count));
             }
         }
         else if (count == 4)
@@ -118,7 +118,7 @@ public class ShopCoinsScript : MonoBehaviour
                 buyIndex = 2;
                 Coins60000.GetComponent<Image>().material = btnHighLt;
                 Coins60000.animation.Play("shopanimation");
-                StartCoroutine(abc(count));
+                StartCoroutine(WaitForBuyMessage(count));
             }
         }
         

@@ -67,7 +67,7 @@ public class ShopPinsScript : MonoBehaviour
 
 
 
-	IEnumerator abc(int count)
+	IEnumerator WaitForBuyMessage(int count)
 	{
 		yield return new WaitForSeconds (0.5f);
 		
@@ -78,7 +78,7 @@ public class ShopPinsScript : MonoBehaviour
 				}
 	}
 
-	IEnumerator mno(int count)
+	IEnumerator WaitForSelect(int count)
 	{
 		yield return new WaitForSeconds (0.5f);
 		
@@ -98,12 +98,12 @@ public class ShopPinsScript : MonoBehaviour
 			{
 				pins [0].GetComponent<Image> ().material =btnHighLt;
 				pins [0].animation.Play ("shopanimation");
-				StartCoroutine (mno (count));
+				StartCoroutine (WaitForSelect (count));
 			}
 			else{
 				pins [0].GetComponent<Image> ().material =btnHighLt;
 				pins [0].animation.Play ("shopanimation");
-				StartCoroutine (mno (count));
+				StartCoroutine (WaitForSelect (count));
 				PlayerPrefs.SetInt("UnlockPin",1);
 			}
 		} 
@@ -113,13 +113,13 @@ public class ShopPinsScript : MonoBehaviour
 			{
 				pins [1].GetComponent<Image> ().material =btnHighLt;
 				pins [1].animation.Play ("shopanimation");
-				StartCoroutine (abc (count));
+				StartCoroutine (WaitForBuyMessage (count));
 				PlayerPrefs.SetInt("ClickCountPin"+count,1);
 			}
 			else{
 				pins [1].GetComponent<Image> ().material =btnHighLt;
 				pins [1].animation.Play ("shopanimation");
-				StartCoroutine (mno (count));
+				StartCoroutine (WaitForSelect (count));
 				PlayerPrefs.SetInt("UnlockPin",2);
 			}
 		}
@@ -129,13 +129,13 @@ public class ShopPinsScript : MonoBehaviour
 			{
 				pins [2].GetComponent<Image> ().material =btnHighLt;
 				pins [2].animation.Play ("shopanimation");
-				StartCoroutine (abc (count));
+				StartCoroutine (WaitForBuyMessage (count));
 				PlayerPrefs.SetInt("ClickCountPin"+count,1);
 			}
 			else{
 				pins [2].GetComponent<Image> ().material =btnHighLt;
 				pins [2].animation.Play ("shopanimation");
-				StartCoroutine (mno (count));
+				StartCoroutine (WaitForSelect (count));
 				PlayerPrefs.SetInt("UnlockPin",3);
 			}
 		}
@@ -145,13 +145,13 @@ public class ShopPinsScript : MonoBehaviour
 			{
 				pins [3].GetComponent<Image> ().material =btnHighLt;
 				pins [3].animation.Play ("shopanimation");
-				StartCoroutine (abc (count));
+				StartCoroutine (WaitForBuyMessage (count));
 				PlayerPrefs.SetInt("ClickCountPin"+count,1);
 			}
 			else{
 				pins [3].GetComponent<Image> ().material =btnHighLt;
 				pins [3].animation.Play ("shopanimation");
-				StartCoroutine (mno (count));
+				StartCoroutine (WaitForSelect (count));
 				PlayerPrefs.SetInt("UnlockPin",4);
 			}
 		}
@@ -161,13 +161,13 @@ public class ShopPinsScript : MonoBehaviour
 			{
 				pins [4].GetComponent<Image> ().material =btnHighLt;
 				pins [4].animation.Play ("shopanimation");
-				StartCoroutine (abc (count));
+				StartCoroutine (WaitForBuyMessage (count));
 				PlayerPrefs.SetInt("ClickCountPin"+count,1);
 			}
 			else{
 				pins [4].GetComponent<Image> ().material =btnHighLt;
 				pins [4].animation.Play ("shopanimation");
-				StartCoroutine (mno (count));
+				StartCoroutine (WaitForSelect (count));
 				PlayerPrefs.SetInt("UnlockPin",5);
 			}
 		}
@@ -177,13 +177,13 @@ public class ShopPinsScript : MonoBehaviour
 			{
 				pins [5].GetComponent<Image> ().material =btnHighLt;
 				pins [5].animation.Play ("shopanimation");
-				StartCoroutine (abc (count));
+				StartCoroutine (WaitForBuyMessage (count));
 				PlayerPrefs.SetInt("ClickCountPin"+count,1);
 			}
 			else{
 				pins [5].GetComponent<Image> ().material =btnHighLt;
 				pins [5].animation.Play ("shopanimation");
-				StartCoroutine (mno (count));
+				StartCoroutine (WaitForSelect (count));
 				PlayerPrefs.SetInt("UnlockPin",6);
 			}
 		}

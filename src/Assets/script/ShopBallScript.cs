@@ -49,7 +49,7 @@ public class ShopBallScript : MonoBehaviour {
 		Destroy(GameObject.Find("ShopBallCanvas(Clone)"));
 	}
 
-	IEnumerator abc(int count){
+	IEnumerator WaitForBuyMessage(int count){
 		yield return new WaitForSeconds(0.5f);
 		messageForball(count);
 		yield return new WaitForSeconds(0.2f);
@@ -58,7 +58,7 @@ public class ShopBallScript : MonoBehaviour {
 		}
 	}
 
-	IEnumerator mno(int count){
+	IEnumerator WaitForSelect(int count){
 		yield return new WaitForSeconds(0.5f);
 		whitebackground(count);
 		yield return new WaitForSeconds(0.2f);
@@ -76,12 +76,12 @@ public class ShopBallScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("UnlockBall")==1){
 				ballBtn[0].GetComponent<Image>().material = btnHighLt;
 				ballBtn[0].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 			}
 			else{
 				ballBtn[0].GetComponent<Image>().material = btnHighLt;
 				ballBtn[0].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt("UnlockBall", 1);
 			}
 				break;
@@ -90,13 +90,13 @@ public class ShopBallScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("click2Ball") == 0){
 				ballBtn[1].GetComponent<Image>().material = btnHighLt;
 				ballBtn[1].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			}
 			else{
 				ballBtn[1].GetComponent<Image>().material = btnHighLt;
 				ballBtn[1].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt("UnlockBall", 2);
 
 			}
@@ -107,13 +107,13 @@ public class ShopBallScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("click3Ball") == 0){
 				ballBtn[2].GetComponent<Image>().material = btnHighLt;
 				ballBtn[2].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			}
 			else{
 				ballBtn[2].GetComponent<Image>().material = btnHighLt;
 				ballBtn[2].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt("UnlockBall", 3);
 			}
 				
@@ -123,13 +123,13 @@ public class ShopBallScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("click4Ball") == 0){
 				ballBtn[3].GetComponent<Image>().material = btnHighLt;
 				ballBtn[3].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 			}
 			else{
 				ballBtn[3].GetComponent<Image>().material = btnHighLt;
 				ballBtn[3].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt("UnlockBall", 4);
 			}
 				
@@ -139,13 +139,13 @@ public class ShopBallScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("click5Ball") == 0){
 				ballBtn[4].GetComponent<Image>().material = btnHighLt;
 				ballBtn[4].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 				}
 			else{
 				ballBtn[4].GetComponent<Image>().material = btnHighLt;
 				ballBtn[4].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt("UnlockBall", 5);
 			}
 				
@@ -155,14 +155,14 @@ public class ShopBallScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("click6Ball") == 0){
 				ballBtn[5].GetComponent<Image>().material = btnHighLt;
 				ballBtn[5].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 				
 			}
 			else{
 				ballBtn[5].GetComponent<Image>().material = btnHighLt;
 				ballBtn[5].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt("UnlockBall", 6);
 			}
 				break;
@@ -171,14 +171,14 @@ public class ShopBallScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("click7Ball") == 0){
 				ballBtn[6].GetComponent<Image>().material = btnHighLt;
 				ballBtn[6].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(abc(count));
+				StartCoroutine(WaitForBuyMessage(count));
 				PlayerPrefs.SetInt("ClickCountBall"+count,1);
 				
 			}
 			else{
 				ballBtn[6].GetComponent<Image>().material = btnHighLt;
 				ballBtn[6].GetComponent<Animation>().Play("shopanimation");
-				StartCoroutine(mno(count));
+				StartCoroutine(WaitForSelect(count));
 				PlayerPrefs.SetInt("UnlockBall", 7);
 			}
 				break;
