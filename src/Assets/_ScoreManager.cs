@@ -78,7 +78,7 @@ public class _ScoreManager : MonoBehaviour {
 				if (RoundCount % 2 != 0) {
 						StartCoroutine (WaitForNextclick ());
 				} else {
-						Achevememt ();
+						LoadAchievements ();
 						CheckAchievements ();
 				}
 		}
@@ -406,7 +406,7 @@ public class _ScoreManager : MonoBehaviour {
 			}
 	}
 }	
-	void Achevememt()
+	void LoadAchievements()
 	{
 		spareCounted = false;
 		strikeCounted = false;

@@ -58,7 +58,7 @@ public class AIChPlayer1_ScoreManager : MonoBehaviour
 		SaveTotal();//Save total score of frame 
 		ScoreTotal();//Save and Display total points in Leaderboard
 	}
-	private void Achevememt(){
+	private void LoadAchievements(){
 		totalSpares = PlayerPrefs.GetInt("TotalSpares");
 		totalStrikes = PlayerPrefs.GetInt("TotalStrikes");
 		spareCounted = false;

@@ -44,10 +44,10 @@ public class AISearching : MonoBehaviour {
 	public Text CoinsText;						 //coins text						
 
 
-	private int    indexx , count , skillindex;
+	private int    aiIndex , count , skillindex;
 	//	AI sprite holder in games
 	public Sprite[] ImageeSprite;
-	string[] textt = {"Alden K |49" , "Ming T |12" , "Oscar P Jr |9" , "N Harlow |14" , "Greta V |14" , "Ned Marlo |46" , "Pavel D |41" , "Toby L |21" ,
+	string[] aiPlayers = {"Alden K |49" , "Ming T |12" , "Oscar P Jr |9" , "N Harlow |14" , "Greta V |14" , "Ned Marlo |46" , "Pavel D |41" , "Toby L |21" ,
 	"Rinaldi F |1" , "Hugo N |11" , "Kip Ardo |50" , "Lou M |36" , "Tariq H |27" , "Ines Q |43" , "Rex T |10" , "K Ozdil |48" , "Henrik V |44" , "N Stavros |19" ,
 	"F Whitcombe |13" ,"R Tanabe |28" , "P Orloff |18" , "Quinn D |49" , "Rudy G |49" , "Wibowo E |24" ,"V Kessler |25" , "Cole Barton |49" ,
 	"S Veldhuis |5" , "N Foster |42" ,"Marco Delvin |39" ,"Enzo Carvi |22" ,"Luke H |6" , "P Moretti |22" ,"S Kilroy |25" , "Abe N |9" , "Felix Ashdown |14" , "Nora Pell |17 ",
@@ -99,8 +99,8 @@ public class AISearching : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		AIPlayerName.SetActive(true);
 		
-		indexx = Random.Range(0, textt.Length);
-		string[] fullName =  textt[indexx].Split('|');
+		aiIndex = Random.Range(0, aiPlayers.Length);
+		string[] fullName =  aiPlayers[aiIndex].Split('|');
 		AIPlayerNames.text = string.Empty + fullName[0];
 		PlayerPrefs.SetString("AIPlayerNamess", fullName[0]);
 
@@ -186,7 +186,7 @@ public class AISearching : MonoBehaviour {
 		ResetPrefValue();
 	}
 
-	void AiPlayersFlagss()
+	void AiPlayersFlags()
 	{
 		int AIFLAG = Random.Range(0, ImageeSprite.Length);
 		AIPlayerFlags.sprite = ImageeSprite[AIFLAG];

@@ -112,10 +112,10 @@ public class Speed_GameManager : MonoBehaviour {
 		PausedButton.animation.Play("profile");
 		PausedButton.GetComponent<Image>().material = BtnHigh;
 		timescript.GetComponent<Timecount>().ispause = true;
-		StartCoroutine(waitloadapp());
+		StartCoroutine(waitPause());
 		Sound.GetComponent<SoundManager>().buttonClick();
 	}
-	IEnumerator waitloadapp(){
+	IEnumerator waitPause(){
 		yield return new WaitForSeconds(0.2f);
 		Sound.GetComponent<SoundManager>().AlertTone();
 		pause.SetActive(true);

@@ -98,7 +98,7 @@ public class Speed_GameOver : MonoBehaviour {
 		GameObject.Find("StartOverSpeedPlay").SetActive(true);
 		this.gameObject.SetActive(false);
 		GameObject.Find("Manager").SetActive(false);
-		ResetPrefValue();
+		HideAchievement();
 		Destroy(GameObject.Find("SpeedGameOverCanvas(Clone)"));
 		Destroy(SlefObject);
 	}
@@ -119,7 +119,7 @@ public class Speed_GameOver : MonoBehaviour {
 		StartCoroutine(waitnext());
 	}
 	
-	void ResetPrefValue(){
+	void HideAchievement(){
 		Ach.SetActive(false);
 	}
 	IEnumerator waitQuit(){

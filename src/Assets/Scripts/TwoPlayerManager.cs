@@ -195,12 +195,12 @@ public void OnPauseClick()
 		SoundManager.GetComponent<SoundManager>().buttonClick();
 		PauseBtn.animation.Play("profile");
 		PauseBtn.GetComponent<Image>().material = BtnHigh;
-		StartCoroutine(waitloadapp());
+		StartCoroutine(waitPause());
 
 
 
 	}
-	IEnumerator waitloadapp(){
+	IEnumerator waitPause(){
 			yield return new WaitForSeconds(0.1f);
 		SoundManager.GetComponent<SoundManager>().AlertTone();
 			pause.SetActive (true);

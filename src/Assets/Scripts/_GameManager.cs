@@ -120,10 +120,10 @@ public class _GameManager : MonoBehaviour {
 									pauseButton.animation.Play ("profile");
 									pauseButton.GetComponent<Image> ().material = BtnHigh;
 
-									StartCoroutine (waitloadapp ());
+									StartCoroutine (waitPause ());
 						}
 
-				IEnumerator waitloadapp () {
+				IEnumerator waitPause () {
 										yield return new WaitForSeconds (0.1f);
 										SoundManager.GetComponent<SoundManager> ().AlertTone ();
 							pause.SetActive (true);

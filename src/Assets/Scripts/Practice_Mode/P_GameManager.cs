@@ -131,11 +131,11 @@ public class P_GameManager : MonoBehaviour {
         SoundManager.GetComponent<SoundManager>().buttonClick();
         pausebtn.GetComponent<Animation>().animation.Play("profile");
         pausebtn.GetComponent<Image>().material = BtnHigh;
-        StartCoroutine(waitloadapp());
+        StartCoroutine(waitPause());
         
     }
     
-    IEnumerator waitloadapp()
+    IEnumerator waitPause()
     {
         yield return new WaitForSeconds(0.1f);
         SoundManager.GetComponent<SoundManager>().AlertTone();
