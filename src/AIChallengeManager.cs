@@ -105,7 +105,6 @@ public class AIChallengeManager : MonoBehaviour {
 
 		Vector3 ballpoistionsv = Ball.transform.position;
 		Vector3 AIBallPositionsv = AIBallPosition[UnityEngine.Random.Range(0,AIBallPosition.Length)];
-		Quaternion ballpoistionsq = Ball.transform.rotation;
 
 
 		Ball.transform.position = Vector3.Lerp (ballpoistionsv, AIBallPositionsv, 0.5f);
@@ -224,12 +223,12 @@ public class AIChallengeManager : MonoBehaviour {
 		SoundManager.GetComponent<SoundManager>().buttonClick();
 		PauseBtn.animation.Play("profile");
 		PauseBtn.GetComponent<Image>().material = BtnHigh;
-		StartCoroutine (waitloadapp());
+		StartCoroutine (waitPause());
 
 	}
 
 
-	IEnumerator waitloadapp()
+	IEnumerator waitPause()
 	{
 		
 		yield return new WaitForSeconds(0.1f);

@@ -111,7 +111,6 @@ public class BallSwipe : MonoBehaviour {
 
 		BallSpin_AiCatogry ();
 		BallPowerSetToMass ();
-		Vector3 p=Input.mousePosition;
 		
 		if (isBallReadyswipe) {
 			if(Application.platform==RuntimePlatform.OSXEditor)  //This Condition in Application is Editor 

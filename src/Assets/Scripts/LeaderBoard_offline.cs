@@ -195,14 +195,14 @@ public class LeaderBoard_offline : MonoBehaviour {
 	public void OnNextClick(){
 		SoundManager.GetComponent<SoundManager> ().buttonClick ();
 
-				if(Round>(3*7)){
+				if(Round>21){
 
 			this.gameObject.SetActive(false);
 			pasueButton.SetActive(false);
 			PinFallImage.SetActive(false);
 			WorldRankObject.SetActive(true);
 			Destroy(GameObject.Find("Bowling_AllPin2(Clone)"));
-		}else if(Round==(3*7) && (PlayerPrefs.GetInt("StrikeIndication" + (Round - 2)) < 1) && PlayerPrefs.GetInt("SpareIndication" + (Round - 1)) < 1){
+		}else if(Round==21 && (PlayerPrefs.GetInt("StrikeIndication" + (Round - 2)) < 1) && PlayerPrefs.GetInt("SpareIndication" + (Round - 1)) < 1){
 
 			this.gameObject.SetActive(false);
 			pasueButton.SetActive(false);
@@ -233,7 +233,7 @@ public class LeaderBoard_offline : MonoBehaviour {
 	
 	void ResetPrefValue()
 	{
-		for (int index = 0; index < (3*7); index++)
+		for (int index = 0; index < 21; index++)
 		{
 			PlayerPrefs.SetInt("ScoreGetd" + index, 0);
 			PlayerPrefs.SetInt("StrikeIndication" + index, 0);

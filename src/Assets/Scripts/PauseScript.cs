@@ -99,7 +99,7 @@ public class PauseScript : MonoBehaviour
 	
 	void Reset()
 	{
-		for (int index = 0; index < (3*7); index++)
+		for (int index = 0; index < 21; index++)
 		{
 			PlayerPrefs.SetInt("ScoreGetd" + index, 0);
 			PlayerPrefs.SetInt("StrikeIndication" + index, 0);

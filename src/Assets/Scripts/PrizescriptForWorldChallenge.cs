@@ -106,7 +106,7 @@ public class PrizescriptForWorldChallenge : MonoBehaviour {
 
 	void Reset()
 	{
-		for (int index = 0; index < (3*7); index++)
+		for (int index = 0; index < 21; index++)
 		{
 			PlayerPrefs.SetInt("ScoreGetd" + index, 0);
 			PlayerPrefs.SetInt("StrikeIndication" + index, 0);

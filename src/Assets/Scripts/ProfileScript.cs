@@ -105,7 +105,6 @@ public class ProfileScript : MonoBehaviour
 				string response = www.text;
 				IDictionary search = (IDictionary)Json.Deserialize(response);
 				IList leaderBoard = (IList)search["scores"];
-				int index = 1;
 				foreach(IDictionary user in leaderBoard)
 				{
 					string prank = string.Format("{0}", user["rank"]);

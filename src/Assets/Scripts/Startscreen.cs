@@ -44,7 +44,7 @@ public class Startscreen : MonoBehaviour {
 			levelcount++;
 			leveltext.text = ""+levelcount;
 			PlayerPrefs.SetInt("levelcount", levelcount);
-			targetcount = 0 + (levelcount*10);
+			targetcount = levelcount*10;
 			targettext.text = ""+targetcount;
 			PlayerPrefs.SetInt("targetcount", targetcount);
 			timdeTextDisplay();

@@ -58,8 +58,8 @@ public class LeaderBoardManager : MonoBehaviour {
     {
         profile = PlayerPrefs.GetInt("CurrentProfile");
         LoadingText.SetActive(true);
-        int index123 = PlayerPrefs.GetInt("CurrentCountry");
-        PlayerPrefs.SetInt("SELECTEDCOUNTRY", index123);
+        int currentCountry = PlayerPrefs.GetInt("CurrentCountry");
+        PlayerPrefs.SetInt("SELECTEDCOUNTRY", currentCountry);
 
         if (PlayerPrefs.GetInt("SELECTEDCOUNTRY") > 0)
         {
@@ -264,7 +264,6 @@ public class LeaderBoardManager : MonoBehaviour {
         IDictionary search = (IDictionary)Json.Deserialize(response);
         IList leaderBoard = (IList)search["scores"];
 
-        int index = 1;
         foreach (IDictionary user in leaderBoard)
         {
             GameObject go = Instantiate(IND_User, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
@@ -493,8 +492,6 @@ public class LeaderBoardManager : MonoBehaviour {
             string uniqueId = String.Format("{0}", user["uid"]);
             string ucountry = String.Format("{0}", user["country"]);
             string prank = String.Format("{0}", user["rank"]);
-
-            int myrank = curRank;
 
             sc.userData("" + index, uname, uscore, ucountry);
             go.name = "" + index;

@@ -95,21 +95,21 @@ public class DailyOptionMenu : MonoBehaviour {
                 PlayerPrefs.SetInt("BonusWeek", 0);
             }
         }
-        string time12 = (DateTime.Today + difference).ToString("HH mm ss");
-        string s5 = time12.Substring(0,2);
-        string s10=time12.Substring(3,2);
-        string s11=time12.Substring(6,2);
+        string elapsedTime = (DateTime.Today + difference).ToString("HH mm ss");
+        string hoursText = elapsedTime.Substring(0,2);
+        string minutesText=elapsedTime.Substring(3,2);
+        string secondsText=elapsedTime.Substring(6,2);
         //for  seconds
-        int n3 = int.Parse(s11);
+        int seconds = int.Parse(secondsText);
         
         //for Minutes
-        int n2 = int.Parse(s10);
-        int n22 = n2 * 60;
+        int minutes = int.Parse(minutesText);
+        int minuteSeconds = minutes * 60;
         
         //Hours
-        int n1 = int.Parse(s5);
-        int n11 = n1 * 60 * 60;
-        int finalDay = (n3 + n22 + n11);
+        int hours = int.Parse(hoursText);
+        int hourSeconds = hours * 60 * 60;
+        int finalDay = (seconds + minuteSeconds + hourSeconds);
         time = PlayerPrefs.GetInt("time") - finalDay;
     }
 	void Start () {
@@ -129,11 +129,9 @@ public class DailyOptionMenu : MonoBehaviour {
 		StartCoroutine(WaitForCoinAnim ());
 		PlayerPrefs.SetInt("BonusReceived",1);
 		PlayerPrefs.SetString ("sysString", System.DateTime.Now.ToBinary().ToString());
-		PlayerPrefs.SetInt("time",(int)86400);				
+		PlayerPrefs.SetInt("time",86400);				
 		time = 86400f;
-		int curProfile=PlayerPrefs.GetInt("CurrentProfile");
 		int cData=PlayerPrefs.GetInt("TotalCoinsGet");
-		int days=PlayerPrefs.GetInt("daysss");
 
 		CoinsCount.text=""+cData;
 									
