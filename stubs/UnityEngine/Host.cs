@@ -249,7 +249,7 @@ namespace UnityEngine
 		public static void Touch(GameObject target, string message, GameObject other)
 		{
 			Collider col = other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>();
-			object arg = message.StartsWith("OnCollision") ? new Collision { collider = col, contacts = new[] { new ContactPoint { point = other.transform.position } } } : (object)col;
+			object arg = message.StartsWith("OnCollision") ? new Collision { collider = col, contacts = new[] { new ContactPoint { point = other.transform.position } } } : col;
 			foreach (Component c in target.components.ToArray())
 				if (c is MonoBehaviour mb && mb.enabledFlag && target.activeInHierarchy) Call(mb, message, arg);
 		}
