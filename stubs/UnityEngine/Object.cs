@@ -25,8 +25,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Cloner.Instantiate(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
-			return copy;
+			return Cloner.Instantiate(original, go => { go.transform.position = position; go.transform.rotation = rotation; });
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original); }
