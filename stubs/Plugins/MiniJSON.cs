@@ -1,6 +1,5 @@
 // Stand-in for the public MiniJSON helper: hands on to System.Text.Json and returns what the callers cast:
 // IDictionary for objects, IList for arrays, strings, long or double for numbers, bool and null.
-using System.Collections;
 using System.Collections.Generic;
 using System.Text.Json;
 

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the UI components as plain values (clicks are the host calling the script's handler),
 // and the namespaces that the scripts import.
-using System;
 
 namespace UnityEngine.UI
 {
