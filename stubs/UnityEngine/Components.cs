@@ -29,10 +29,10 @@ namespace UnityEngine
 	}
 	public class BoxCollider : Collider
 	{
-		public Vector3 center, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 		internal override bool Hit(Ray ray, float distance, out float at)
 		{
-			Vector3 c = transform.position + center, half = new Vector3(size.x * transform.localScale.x, size.y * transform.localScale.y, size.z * transform.localScale.z) / 2;
+			Vector3 c = transform.position, half = new Vector3(size.x * transform.localScale.x, size.y * transform.localScale.y, size.z * transform.localScale.z) / 2;
 			float near = 0, far = distance;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { c.x - half.x, c.y - half.y, c.z - half.z }, hi = { c.x + half.x, c.y + half.y, c.z + half.z };
@@ -51,11 +51,10 @@ namespace UnityEngine
 	}
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 		internal override bool Hit(Ray ray, float distance, out float at)
 		{
-			Vector3 m = ray.origin - (transform.position + center);
+			Vector3 m = ray.origin - transform.position;
 			float b = Vector3.Dot(m, ray.direction), c = Vector3.Dot(m, m) - radius * radius, disc = b * b - c;
 			at = Math.Max(0, -b - (float)Math.Sqrt(Math.Max(disc, 0)));
 			return disc >= 0 && -b + Math.Sqrt(disc) >= 0 && at <= distance;
