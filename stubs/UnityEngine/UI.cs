@@ -23,11 +23,11 @@ namespace UnityEngine.UI
 	public class Button : Selectable { }
 	public class Slider : Selectable
 	{
-		public float minValue, maxValue = 1f;
+		public float maxValue = 1f;
 		public RectTransform fillRect;
 		float current;
-		/// <summary>Kept within minValue..maxValue.</summary>
-		public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
+		/// <summary>Kept within 0..maxValue.</summary>
+		public float value { get { return current; } set { current = Mathf.Clamp(value, 0f, maxValue); } }
 	}
 	public class ScrollRect : Behaviour
 	{
