@@ -50,7 +50,7 @@ namespace UnityEngine
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }
 			set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
