@@ -43,7 +43,7 @@ public class FlagScale : MonoBehaviour
 		else
 		{
 			Count = 1f;
-			gameObject.transform.localScale = new Vector3(1f,1f,1f);
+			gameObject.transform.localScale = Vector3.one;
 		}
 		
 	}

@@ -161,14 +161,14 @@ public class MainMenu : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
 			restoreBtn.GetComponent<Image>().material =null;
-		restoreBtn.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+		restoreBtn.GetComponent<RectTransform>().localScale = Vector3.one;
 	}
 
 	IEnumerator cancel()
 	{
 		yield return new WaitForSeconds(0.3f);
         cancelBtn.GetComponent<Image>().material =null;
-		cancelBtn.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+		cancelBtn.GetComponent<RectTransform>().localScale = Vector3.one;
 		if(PlayerPrefs.GetInt("NOADS") > 0)
 		{
 			noAdsBtn.gameObject.GetComponent<Button>().interactable = false;
@@ -181,7 +181,7 @@ public class MainMenu : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
          confirmBtn.GetComponent<Image>().material =null;
-		confirmBtn.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+		confirmBtn.GetComponent<RectTransform>().localScale = Vector3.one;
 		if(Application.internetReachability != NetworkReachability.NotReachable)
 		{
 			Inapp.BuyRemoveAds();	

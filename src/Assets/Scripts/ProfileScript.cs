@@ -169,7 +169,7 @@ public class ProfileScript : MonoBehaviour
 		
 		yield return new WaitForSeconds ( 0.2f );
 		deleteBtn.GetComponent<Image>().material=null;
-		deleteBtn.GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
+		deleteBtn.GetComponent<RectTransform>().localScale = Vector3.one;
 		profile.SetActive(false);
 		warning.SetActive(true);
 	}

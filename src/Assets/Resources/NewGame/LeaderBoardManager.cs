@@ -266,7 +266,7 @@ public class LeaderBoardManager : MonoBehaviour {
 
         foreach (IDictionary user in leaderBoard)
         {
-            GameObject go = Instantiate(IND_User, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(IND_User, Vector3.zero, Quaternion.identity) as GameObject;
             SetScore_IND sc = go.GetComponent<SetScore_IND>();
 
             string uid    = String.Format("{0}", user["id"]);
@@ -282,7 +282,7 @@ public class LeaderBoardManager : MonoBehaviour {
             sc.userData(prank, uname, uscore, ucountry);
 
             go.transform.SetParent(MY_RANK.transform);
-            go.transform.localScale = new Vector3(1f, 1f, 1f);
+            go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
             go.name = "" + erank;
 
@@ -387,7 +387,7 @@ public class LeaderBoardManager : MonoBehaviour {
         foreach (IDictionary user in leaderBoard)
         {
             index++;
-            GameObject go = Instantiate(IND_User, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(IND_User, Vector3.zero, Quaternion.identity) as GameObject;
             SetScore_IND sc = go.GetComponent<SetScore_IND>();
 
             string uid = String.Format("{0}", user["id"]);
@@ -403,7 +403,7 @@ public class LeaderBoardManager : MonoBehaviour {
             sc.userData("" + index, uname, uscore, ucountry);
 
             go.transform.SetParent(INDIVIDUAL_ROOT.transform);
-            go.transform.localScale = new Vector3(1f, 1f, 1f);
+            go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
             counter = PlayerPrefs.GetInt("RANK");
             go.name = "" + curRank;
@@ -483,7 +483,7 @@ public class LeaderBoardManager : MonoBehaviour {
         {
             index++;
 
-            GameObject go = Instantiate(IND_User, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(IND_User, Vector3.zero, Quaternion.identity) as GameObject;
             SetScore_IND sc = go.GetComponent<SetScore_IND>();
 
             string uid = String.Format("{0}", user["id"]);
@@ -496,7 +496,7 @@ public class LeaderBoardManager : MonoBehaviour {
             sc.userData("" + index, uname, uscore, ucountry);
             go.name = "" + index;
             go.transform.SetParent(INDIVIDUAL_ROOT.transform);
-            go.transform.localScale = new Vector3(1f, 1f, 1f);
+            go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
 
             LoadingText.SetActive(false);
@@ -562,7 +562,7 @@ public class LeaderBoardManager : MonoBehaviour {
         {
             index++;
 
-            GameObject go = Instantiate(IND_User, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(IND_User, Vector3.zero, Quaternion.identity) as GameObject;
             SetScore_IND sc = go.GetComponent<SetScore_IND>();
 
             string uid = String.Format("{0}", user["id"]);
@@ -576,7 +576,7 @@ public class LeaderBoardManager : MonoBehaviour {
 
             go.name = "" + index;
             go.transform.SetParent(INDIVIDUAL_ROOT.transform);
-            go.transform.localScale = new Vector3(1f, 1f, 1f);
+            go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
             LoadingText.SetActive(false);
 
@@ -633,7 +633,7 @@ public class LeaderBoardManager : MonoBehaviour {
         foreach (IDictionary user in leaderBoard)
         {
             counter++;
-            GameObject go = Instantiate(INT_User, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(INT_User, Vector3.zero, Quaternion.identity) as GameObject;
             SetScore_INT sc = go.GetComponent<SetScore_INT>();
 
             string players = String.Format("{0}", user["players"]);
@@ -643,7 +643,7 @@ public class LeaderBoardManager : MonoBehaviour {
             sc.userData("" + counter, country, players, points);
             go.name = counter + "_userINT";
             go.transform.SetParent(INTERNATIONAL_ROOT.transform);
-            go.transform.localScale = new Vector3(1f, 1f, 1f);
+            go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
         }
 
@@ -705,7 +705,7 @@ public class LeaderBoardManager : MonoBehaviour {
         foreach (IDictionary user in leaderBoard)
         {
             counter++;
-            GameObject go = Instantiate(NAT_User, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(NAT_User, Vector3.zero, Quaternion.identity) as GameObject;
             SetScore_NAT sc = go.GetComponent<SetScore_NAT>();
 
             string name = String.Format("{0}", user["name"]);
@@ -716,7 +716,7 @@ public class LeaderBoardManager : MonoBehaviour {
             sc.userData("" + counter, name, points, level);
             go.name = counter + "_userNAT";
             go.transform.SetParent(NATIONAL_ROOT.transform);
-            go.transform.localScale = new Vector3(1f, 1f, 1f);
+            go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
         }
         scrollRect_Nat.verticalNormalizedPosition = 0f;
