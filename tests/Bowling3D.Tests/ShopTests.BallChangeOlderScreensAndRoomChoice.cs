@@ -1,10 +1,9 @@
 using System;
 using UnityEngine;
 using Xunit;
-using static ShopTests;
 
 /// <summary>Ball change in a game, the older ball, room and coin screens, and the room choice before a game.</summary>
-public class ShopTests2 : GameTest
+public partial class ShopTests : GameTest
 {
 	[Fact]
 	public void BallChangeSelectsOwnedBallsOnTheGameBallAndBuysLockedOnesWithoutChargingBall7Again()

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The shop hub, the five item shops and the coin shop, each opened from the hub as its button does.</summary>
-public class ShopTests : GameTest
+public partial class ShopTests : GameTest
 {
 	internal static int Coins { get { return PlayerPrefs.GetInt("TotalCoinsGet"); } }
 	internal static string Shown(string name) { return Find(name).GetComponent<Text>().text; }
