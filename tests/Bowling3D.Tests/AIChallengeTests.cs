@@ -124,7 +124,7 @@ public class AIChallengeTests : GameTest
 		var steer = new[] { 25, 40, 60, 80 }.Select(skill =>
 		{
 			PlayerPrefs.SetInt("AISkilValue", skill);
-			GameObject ball = (GameObject)Object.Instantiate(lane.BallPrefab);
+			GameObject ball = Object.Instantiate(lane.BallPrefab);
 			float x = ball.transform.position.x;
 			Host.Touch(ball, "OnTriggerEnter", curve);
 			Host.Run(0.2f);

@@ -89,7 +89,7 @@ public class BowlTests : GameTest
 		gutter.IngameGutterMsg = Build.Inactive("GutterMsg");
 		gutter.Score_Panel = Build.Inactive("Score_Panel");
 		PlayerPrefs.SetInt("PinCount", 4);
-		GameObject ball = (GameObject)Object.Instantiate(lane.BallPrefab);
+		GameObject ball = Object.Instantiate(lane.BallPrefab);
 		Host.Step();
 
 		Host.Touch(ball, "OnCollisionEnter", lane.Gutter);

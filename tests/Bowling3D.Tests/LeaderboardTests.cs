@@ -9,7 +9,7 @@ public class LeaderboardTests : GameTest
 	{
 		Build.SoundManager();
 		GameObject prefab = ProfileScene.ProfilePrefab().GetComponent<ProfileScript>().leaderboard;
-		LeaderBoardManager lb = ((GameObject)Object.Instantiate(prefab)).GetComponent<LeaderBoardManager>();
+		LeaderBoardManager lb = Object.Instantiate(prefab).GetComponent<LeaderBoardManager>();
 		Host.Run(4.5f);
 		return lb;
 	}

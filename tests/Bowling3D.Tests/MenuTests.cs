@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	static MainMenu Menu() { return Find("MainMenuCanvas(Clone)").GetComponent<MainMenu>(); }
-	static T Open<T>(GameObject prefab) where T : class { return ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<T>(); }
+	static T Open<T>(GameObject prefab) where T : class { return UnityEngine.Object.Instantiate(prefab).GetComponent<T>(); }
 	static void Offline() { Application.internetReachability = NetworkReachability.NotReachable; }
 
 	[Fact]

@@ -66,7 +66,7 @@ public class ProfileTests : GameTest
 
 	static ProfileScript OpenProfile(GameObject prefab)
 	{
-		ProfileScript profile = ((GameObject)Object.Instantiate(prefab)).GetComponent<ProfileScript>();
+		ProfileScript profile = Object.Instantiate(prefab).GetComponent<ProfileScript>();
 		Host.Run(0.1f);
 		return profile;
 	}

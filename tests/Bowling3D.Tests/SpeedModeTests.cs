@@ -125,7 +125,7 @@ public class SpeedModeTests : GameTest
 	{
 		SpeedMode s = Level(2);
 		PlayerPrefs.SetInt("score", 20);
-		Speed_GameOver o = ((GameObject)Object.Instantiate(s.Result)).GetComponent<Speed_GameOver>();
+		Speed_GameOver o = Object.Instantiate(s.Result).GetComponent<Speed_GameOver>();
 		Assert.Equal("LEVEL UP", o.WinLoseMessage.text);
 		o.OnQuitClick();
 		Host.Run(0.4f);

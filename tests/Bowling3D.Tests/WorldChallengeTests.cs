@@ -12,7 +12,7 @@ public class WorldChallengeTests : GameTest
 		PlayerPrefs.SetInt("TotalCoinsGet", coins);
 		PlayerPrefs.SetInt("PlayerLevel", level);
 	}
-	static GameObject Open(GameObject prefab) { GameObject go = (GameObject)Object.Instantiate(prefab); Host.Step(); return go; }
+	static GameObject Open(GameObject prefab) { GameObject go = Object.Instantiate(prefab); Host.Step(); return go; }
 	/// <summary>Six opponents (world totals 30..180, match scores 50 if the player's is set) and the player's world total and match score.</summary>
 	static void Standings(int playerWorld, int playerMatch)
 	{
