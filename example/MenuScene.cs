@@ -99,7 +99,7 @@ public static class MenuScene
 		create.img = new Image[] { done.GetComponent<Image>(), next.GetComponent<Image>() };
 		create.sc = Build.Obj("FlagScroll", create.flagSelMenu).AddComponent<ScrollRect>();
 		create.sc.content = (RectTransform)Build.Obj("Flags", create.sc.gameObject).transform;
-		GameObject prev = Build.Button("PrevArrow", create.flagSelMenu), following = Build.Button("NextArrow", create.flagSelMenu);
+		GameObject prevArrow = Build.Button("PrevArrow", create.flagSelMenu), nextArrow = Build.Button("NextArrow", create.flagSelMenu);
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject flag = Build.Obj("Flag" + i, create.sc.content.gameObject);
@@ -107,8 +107,8 @@ public static class MenuScene
 			FlagScale scale = flag.AddComponent<FlagScale>();
 			scale.index = i;
 			scale.NextButton = next;
-			scale.prev = prev;
-			scale.next = following;
+			scale.prev = prevArrow;
+			scale.next = nextArrow;
 		}
 		GameObject cube = Build.Obj("CubeObject", create.flagSelMenu, "CubeObject");
 		cube.transform.position = new Vector3(0, 0, 100);
