@@ -23,20 +23,20 @@ public class SpeedMode
 		room.pinMaterial = Lane.PinMaterial; room.pinTexture = Lane.PinTextures; room.parentRoom = Lane.Rooms;
 		room.room1 = Lane.RoomPrefabs[0]; room.room2 = Lane.RoomPrefabs[1]; room.room3 = Lane.RoomPrefabs[2]; room.room4 = Lane.RoomPrefabs[3];
 		StartScreen = Build.Obj("StartScreen", Build.Obj("StartOverSpeedPlay"));
-		GameObject time = Build.Obj("Time", Manager), one = Build.Obj("Manager1"), sound = Build.Obj("StartSound");
+		GameObject time = Build.Obj("Time", Manager), manager1 = Build.Obj("Manager1"), sound = Build.Obj("StartSound");
 		sound.AddComponent<AudioSource>();
 		sound.AddComponent<TwoPlayerSound>().startsound = new AudioClip("start");
 		Lane.EndWall.name = "BallEndWall2";
 		Dictionary<string, object> shared = Named("Timer", Timer, "Timer1", Timer, "manager", Manager, "SpeedManager", Manager,
 			"startobject", StartScreen, "GameStartScreen", StartScreen, "PinfallCount", Lane.PinPanel, "AllPinsSetUi", Lane.PinPanel,
 			"TimeScript", time, "TimeObject", time, "gameroverobject", Result, "BallsChangedPanle", Lane.BallChangePanel,
-			"B_Changedbtn", Lane.BallChangeButton, "Manager1", one, "pause", PausePanel, "Startsound", sound,
+			"B_Changedbtn", Lane.BallChangeButton, "Manager1", manager1, "pause", PausePanel, "Startsound", sound,
 			"PausedButton", Build.Button("PausedButton"), "Scoreboard", Build.Obj("Scoreboard"), "timega", Build.Obj("timega"));
 
 		Gamescreen g = Build.Obj("GameScreen").AddComponent<Gamescreen>();
 		g.gameroverobject = Build.Obj("SpeedGameOver");
 		Fill(Lane.Wire(g), shared);
-		Start = Fill(Lane.Wire(one.AddComponent<Startscreen>()), shared);
+		Start = Fill(Lane.Wire(manager1.AddComponent<Startscreen>()), shared);
 		Start.enabled = false;
 		Clock = Fill(Lane.Wire(time.AddComponent<Timecount>()), shared, 1, "TimeUpsMsg");
 		Clock.enabled = false;
@@ -46,7 +46,7 @@ public class SpeedMode
 		Fill(End, shared, 1, "pinPanale", "LevelDoneMsg");
 		PauseScript pause = Fill(Lane.Wire(PausePanel.AddComponent<PauseScript>()));
 		SpeedModePausehandle handle = Lane.Wire(PausePanel.AddComponent<SpeedModePausehandle>());
-		handle.Manager = one;
+		handle.Manager = manager1;
 		handle.Restart = pause.restartBtn;
 		handle.restart = pause.restartBtn.GetComponent<UnityEngine.UI.Image>();
 		Fill(handle, shared);
